@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+using System.Threading;
+using UltimateSerializer;
+using MigblockServer.MainServer;
+
+namespace MigblockServer.Modules.Entity.Corpse
+{
+    public static class Syncing
+    {
+        static int timer = 0;
+        static Dictionary<int, List<Valvaria3>> viewCache = new Dictionary<int, List<Valvaria3>>();
+        static Dictionary<string, Valvaria3> syncList = new Dictionary<string, Valvaria3>();
+        static Mutex syncList_Mutex = new Mutex();
+
+        public static void Start()
+        {
+            LoadList();
+        }
+
+        public static void RunSync()
+        {
+            if(UserCache.CachedClients() == 0) { if(viewCache.Count != 0) { viewCache.Clear(); } }
+
+            timer++;
+
+            if(timer == 4)
+            {
+                timer = 0;
+            }
+            else
+            {
+                return;
+            }
+
+            syncList_Mutex.WaitOne();
+
+            try
+            {
+                foreach(Valvaria3 point in syncList.Values)
+                {
+                    string key = $"0{point.x}{point.y}{point.z}";
+                    foreach(int clientID in UserCache.GetOnlineClientIDs())
+                    {
+                        if(!viewCache.ContainsKey(clientID))
+                        {
+                            viewCache.Add(clientID, new List<Valvaria3>());
+                        }
+
+                        if(DistanceGet(point, UserCache.GetPlayerPos(clientID)) < 256)
+                        {
+                            if (!viewCache[clientID].Contains(point))
+                            {
+                                viewCache[clientID].Add(point);
+                                Entity.Manager.CreateEntity(clientID, 0, MigblockServer.MainServer.Corpse.Serialization.ReadCorpse(key));
+                            }
+                        }
+                        else if(viewCache[clientID].Contains(point))
+                        {
+                            viewCache[clientID].Remove(point);
+                            Entity.Manager.DestroyEntity(clientID, key);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                syncList_Mutex.ReleaseMutex();
+            }
+        }
+
+        private static double DistanceGet(Valvaria3 p1, Valvaria3 p2)
+        {
+            Valvaria3 off = new Valvaria3(p1.x - p2.x, p1.y - p2.y, p1.z - p2.z);
+            return (float)Math.Sqrt((off.x * off.x) + (off.y * off.y) + (off.z * off.z));
+        }
+
+        public static void AddToSync(string key, Valvaria3 pos)
+        {
+            syncList_Mutex.WaitOne();
+            try
+            {
+                if(!syncList.ContainsKey(key))
+                {
+                    syncList.Add(key, pos);
+                    SaveList();
+                }
+            }
+            finally
+            {
+                syncList_Mutex.ReleaseMutex();
+            }
+        }
+
+        public static void RemFromSync(string key)
+        {
+            syncList_Mutex.WaitOne();
+            try
+            {
+                if(syncList.ContainsKey(key))
+                {
+                    syncList.Remove(key);
+                    SaveList();
+                }
+            }
+            finally
+            {
+                syncList_Mutex.ReleaseMutex();
+            }
+        }
+
+        private static void LoadList()
+        {
+            string t = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
+            if(File.Exists(t))
+            {
+                syncList = (Dictionary<string, Valvaria3>)USerialization.Deserialize<Dictionary<string, Valvaria3>>(File.ReadAllBytes(t));
+                return;
+            }
+
+            syncList = new Dictionary<string, Valvaria3>();
+        }
+
+        private static void SaveList()
+        {
+            string path = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
+            byte[] data = USerialization.Serialize(syncList);
+            File.WriteAllBytes(path, data);
+        }
+    }
+}

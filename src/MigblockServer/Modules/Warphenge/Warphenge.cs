@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.IO;
+using System.Threading;
+
+namespace MigblockServer.Modules.Warphenge
+{
+    public static class Core
+    {
+        private static Mutex mutex = new Mutex();
+        private static Dictionary<Valvaria3, WarphengeData> hengeList = new Dictionary<Valvaria3, WarphengeData>();
+
+        public static void Start()
+        {
+            Load();
+        }
+
+        private static void Load()
+        {
+            if (File.Exists(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"))
+            {
+                hengeList =
+                    (Dictionary<Valvaria3, WarphengeData>)
+                    UltimateSerializer.USerialization.Deserialize<Dictionary<Valvaria3, WarphengeData>>(
+                    File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"));
+            }
+            else
+            {
+                hengeList = new Dictionary<Valvaria3, WarphengeData>();
+            }
+        }
+
+        private static void Save()
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                Logging.Log("MigblockServer.Modules.Warphenge.Core.Save(): " +
+                    $"hengeList.Count == {hengeList.Count}");
+
+                if (hengeList.Count == 0)
+                {
+                    if (File.Exists(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"))
+                    {
+                        File.Delete(GlobalRuntimeValues.WorldName + "/data/warphengebank.data");
+                    }
+
+                    return;
+                }
+
+                File.WriteAllBytes(GlobalRuntimeValues.WorldName + "/data/warphengebank.data",
+                    UltimateSerializer.USerialization.Serialize(hengeList));
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
+        private static void Add(WarphengeData henge)
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                if (hengeList.ContainsKey(henge.pos))
+                {
+                    hengeList[henge.pos] = henge; // Simple assignment
+                    return;
+                }
+
+                hengeList.Add(henge.pos, henge);
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
+        private static WarphengeData Get(Valvaria3 key)
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                if (!hengeList.ContainsKey(key))
+                {
+                    WarphengeData newHenge = new WarphengeData();
+                    newHenge.network = "default";
+                    newHenge.pos = key;
+                    hengeList.Add(newHenge.pos, newHenge);
+                    return newHenge;
+                }
+
+                WarphengeData hengeCopy = hengeList[key];
+
+                return hengeCopy;
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
+        private static WarphengeData[] Get(string networkKey)
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                List<WarphengeData> matchedNetwork = new List<WarphengeData>();
+
+                foreach (WarphengeData henge in hengeList.Values)
+                {
+                    if (henge.network == networkKey)
+                    {
+                        matchedNetwork.Add(henge);
+                    }
+                }
+
+                WarphengeData[] returnedList = matchedNetwork.ToArray();
+
+                return returnedList;
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
+
+        public static byte[] GetWarphengeData(int x, int y, int z)
+        {
+            WarphengeData inQuestion = Get(new Valvaria3(x, y, z));
+
+            WarphengeData[] radius = Get(inQuestion.network);
+
+            List<byte> sendingData = new List<byte>();
+
+            foreach (WarphengeData data in radius)
+            {
+                byte[] infoOf = data.Get();
+                foreach (byte b in BitConverter.GetBytes((ushort)infoOf.Length))
+                {
+                    sendingData.Add(b);
+                }
+                foreach (byte b in infoOf)
+                {
+                    sendingData.Add(b);
+                }
+            }
+
+            return CompressionUtility.GZipCompression.Compress(sendingData.ToArray());
+        }
+
+        public static void SetWarphengeData(int x, int y, int z, byte[] data)
+        {
+            Add(new WarphengeData(data));
+
+            Save();
+        }
+    }
+
+    [Serializable]
+    public class WarphengeData
+    {
+        public Valvaria3 pos = new Valvaria3(0, 0, 0);
+        public string comment = "";
+        public string network = "";
+
+        public WarphengeData(){}
+        public WarphengeData(byte[] data)
+        {
+            Set(data);
+        }
+
+        public void Set(byte[] data)
+        {
+            pos.x = BitConverter.ToInt32(data, 0);
+            pos.y = BitConverter.ToInt32(data, 4);
+            pos.z = BitConverter.ToInt32(data, 8);
+
+            byte[] t_Strb1 = new byte[BitConverter.ToUInt16(data, 12)]; // Comments are sent with 2 byte names
+            Buffer.BlockCopy(data, 14, t_Strb1, 0, t_Strb1.Length);
+            comment = Encoding.ASCII.GetString(t_Strb1);
+
+            byte[] t_Strb2 = new byte[BitConverter.ToUInt16(data, 14 + t_Strb1.Length)];
+            Buffer.BlockCopy(data, 16 + t_Strb1.Length, t_Strb2, 0, t_Strb2.Length);
+            network = Encoding.ASCII.GetString(t_Strb2);
+        }
+
+        public byte[] Get()
+        {
+            byte[] t_CommentArr = Encoding.ASCII.GetBytes(comment);
+            byte[] t_NetworkArr = Encoding.ASCII.GetBytes(network);
+
+            byte[] result = new byte[(4 * 4) + t_CommentArr.Length + t_NetworkArr.Length];
+            Buffer.BlockCopy(BitConverter.GetBytes(pos.x), 0, result, 0, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(pos.y), 0, result, 4, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(pos.z), 0, result, 8, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)t_CommentArr.Length), 0, result, 12, 2);
+            Buffer.BlockCopy(t_CommentArr, 0, result, 12 + 2, t_CommentArr.Length);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)t_NetworkArr.Length), 0, result, 12 + 2 + t_CommentArr.Length, 2);
+            Buffer.BlockCopy(t_NetworkArr, 0, result, 12 + 4 + t_CommentArr.Length, t_NetworkArr.Length);
+
+            return result;
+        }
+    }
+}
