@@ -1,17 +1,5 @@
 using UnityEngine;
 
-using static BlockTypes.BlockFaceLoader;
-using static BlockTypes.BlockLoader;
-using static BlockTypes.BlockLoaderUtils;
-using static BlockTypes.BlockPartLoader;
-using static BlockTypes.IStandardBlockBaseType;
-using static BlockTypes.PartLoaderUtils;
-using static BlockTypes.Loading.TabDirectory;
-
-using BlockTypes;
-using BlockTypes.Loading;
-using Various.Registries;
-
 /// <summary>
 /// Base Furnica block. Its shape variants below inherit the wood type and override the id, the name
 /// and solidity.

@@ -1,17 +1,5 @@
 using UnityEngine;
 
-using static BlockTypes.BlockFaceLoader;
-using static BlockTypes.BlockLoader;
-using static BlockTypes.BlockLoaderUtils;
-using static BlockTypes.BlockPartLoader;
-using static BlockTypes.IStandardBlockBaseType;
-using static BlockTypes.PartLoaderUtils;
-using static BlockTypes.Loading.TabDirectory;
-
-using BlockTypes;
-using BlockTypes.Loading;
-using Various.Registries;
-
 /// <summary>
 /// Base stage for this crop. Stages 1 to 3 derive from it and override only blockID, so they
 /// inherit the name, wood type, erodable flag and non-solid flag set here. A change here reaches

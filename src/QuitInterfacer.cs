@@ -18,7 +18,7 @@ public class QuitInterfacer : MonoBehaviour
         Logging.Log("QuitInerfacer", "Saving Chunks");
         // Chunks are saved before the stop flag is raised, so anything watching the flag sees it
         // only after the save call returns.
-        ChunkCache.ChunkManager.RunSave();
+        MigblockServer.ChunkCache.ChunkManager.RunSave();
         GlobalRuntimeValues.ShouldStop = true;
     }
 

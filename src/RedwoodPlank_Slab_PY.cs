@@ -1,5 +1,5 @@
 /// <summary>
-/// Derives from RedwoodPlank, which is not declared among these files. Slab ids are 219 for PY and
+/// Derives from RedwoodPlank. Slab ids are 219 for PY and
 /// 220 for NY.
 /// </summary>
 public class RedwoodPlank_Slab_PY : RedwoodPlank {

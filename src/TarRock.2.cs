@@ -1,17 +1,5 @@
 using UnityEngine;
 
-using static BlockTypes.BlockFaceLoader;
-using static BlockTypes.BlockLoader;
-using static BlockTypes.BlockLoaderUtils;
-using static BlockTypes.BlockPartLoader;
-using static BlockTypes.IStandardBlockBaseType;
-using static BlockTypes.PartLoaderUtils;
-using static BlockTypes.Loading.TabDirectory;
-
-using BlockTypes;
-using BlockTypes.Loading;
-using Various.Registries;
-
 /// <summary>
 /// Base Tar Rock block. Its shapes use ids 794 to 806 with gaps: slabs 794 to 795, pillar 800,
 /// sideslabs 803 to 806.

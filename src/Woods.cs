@@ -1,21 +1,4 @@
-using Steamworks;
 using UnityEngine;
-
-using static BlockTypes.BlockFaceLoader;
-using static BlockTypes.BlockLoader;
-using static BlockTypes.BlockLoaderUtils;
-using static BlockTypes.BlockPartLoader;
-using static BlockTypes.IStandardBlockBaseType;
-using static BlockTypes.Loading.TabDirectory;
-using static BlockTypes.Loading.BlockPartFlags;
-using static BlockTypes.PartLoaderUtils;
-using static BlockTypes.BlockPartLoaderConditionalFlags;
-
-using BlockTypes;
-using Pipliz.TextureResources;
-using BlockTypes.Builtin;
-using BlockTypes.Loading;
-using Various.Registries;
 
 /// <summary>
 /// Base Pine block. Pine shapes take ids 172 to 186, but the ids do not follow the order the

@@ -70,6 +70,7 @@ namespace MigblockServer
 
 					Modules.SectorGarbageCollection.SectorGarbageCollector.CollectionCycle();
 					MainServer.ChestContainers.Contents.LockCycle();
+					MainServer.Corpse.Contents.LockCycle();
 
 					CoreMethods.SimulateTick();
 				}

@@ -301,7 +301,7 @@ namespace MigblockServer.MainServer
                 case 044:
                     {
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
-                        Core.UpdateControllingPlayer(uniqueID, UserCache.GetClientUsernameCache(clientID));
+                        Modules.Creature.Core.UpdateControllingPlayer(uniqueID, UserCache.GetClientUsernameCache(clientID));
 
                         break;
 
@@ -314,7 +314,7 @@ namespace MigblockServer.MainServer
                         float y = BitConverter.ToSingle(data, 16);
                         float z = BitConverter.ToSingle(data, 20);
 
-                        Core.CreateCreature(creatureID, x, y, z);
+                        Modules.Creature.Core.CreateCreature(creatureID, x, y, z);
                         break;
 
                     }
@@ -324,7 +324,7 @@ namespace MigblockServer.MainServer
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
                         int interaction = BitConverter.ToInt32(data, 16);
 
-                        Core.InteractWithCreature(uniqueID, interaction);
+                        Modules.Creature.Core.InteractWithCreature(uniqueID, interaction);
                         break;
 
                     }
@@ -334,7 +334,7 @@ namespace MigblockServer.MainServer
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
                         int dmg = BitConverter.ToInt32(data, 16);
 
-                        Core.DamageCreature(uniqueID, dmg);
+                        Modules.Creature.Core.DamageCreature(uniqueID, dmg);
                         break;
 
                     }

@@ -32,7 +32,7 @@ namespace MigblockServer.Modules.Clock
         public static void Start()
         {
             Load();
-            MigblockServer.MainServer.Logging.Log("DayNightClock", "Day Count: " + dayCount.ToString());
+            Logging.Log("DayNightClock", "Day Count: " + dayCount.ToString());
         }
 
         public static void Tick()

@@ -28,7 +28,7 @@ namespace MigblockServer.Modules.Clock
         public static void Start()
         {
             Load();
-            MigblockServer.MainServer.Logging.Log("SeasonClock", "Year Count: " + year.ToString());
+            Logging.Log("SeasonClock", "Year Count: " + year.ToString());
         }
 
         public static void Tick()

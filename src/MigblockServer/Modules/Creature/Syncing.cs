@@ -63,7 +63,7 @@ namespace MigblockServer.Modules.Creature
                                 // Marked as seen before spawning, so the same client gets only one
                                 // spawn until the creature is despawned.
                                 viewCache[clientID].Add(creatureID);
-                                MigblockServer.MainServer.Core.SpawnCreatureToClient(clientID, creatureID, Manager.GetCreatureData(creatureID));
+                                Core.SpawnCreatureToClient(clientID, creatureID, Manager.GetCreatureData(creatureID));
                             }
                         }
                         else
@@ -71,7 +71,7 @@ namespace MigblockServer.Modules.Creature
                             if(viewCache[clientID].Contains(creatureID))
                             {
                                 viewCache[clientID].Remove(creatureID);
-                                MigblockServer.MainServer.Core.DespawnCreatureToClient(clientID, creatureID);
+                                Core.DespawnCreatureToClient(clientID, creatureID);
                             }
                         }
                     }
