@@ -43,8 +43,9 @@ namespace MigblockServer.Tests
             }
             prepare?.Invoke(Folder);
             process = new Process { StartInfo = new ProcessStartInfo("dotnet", player) { WorkingDirectory = Folder, RedirectStandardOutput = true, RedirectStandardError = true } };
-            process.OutputDataReceived += (sender, line) => { lock (output) { output.AppendLine(line.Data); } };
-            process.ErrorDataReceived += (sender, line) => { lock (output) { output.AppendLine(line.Data); } };
+            DataReceivedEventHandler record = (sender, line) => { lock (output) { output.AppendLine(line.Data); } };
+            process.OutputDataReceived += record;
+            process.ErrorDataReceived += record;
             process.Start();
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
@@ -72,7 +73,8 @@ namespace MigblockServer.Tests
         private static extern int kill(int pid, int signal);
 
         /// <summary>
-        /// Sends SIGTERM, as a service manager or Ctrl+C would, and returns the exit code.
+        /// Sends SIGTERM, which the start program takes as it takes Ctrl+C, and returns the exit
+        /// code.
         /// </summary>
         public int Stop()
         {

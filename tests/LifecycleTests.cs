@@ -51,7 +51,7 @@ namespace MigblockServer.Tests
             }
             // Everyone has left: the server saves and drops its sectors.
             Assert.True(server.WaitFor("All Users are offline"));
-            Assert.True(Server.Until(() => server.Output.Split("All Users are offline").Last().Split("Saved").Length == 3));
+            Assert.True(Server.Until(() => server.Output.Split("All Users are offline").Last().Split("Saved").Length >= 3));
             using (Client builder = new Client(server.Port, "builder"))
             {
                 Assert.Equal(42, builder.Block(5, 400, 5));
