@@ -1,7 +1,7 @@
 // Does the Unity player's part for the server: runs its [RuntimeInitializeOnLoadMethod] methods,
 // then Start and a frame loop of Update on QuitInterfacer, and on quitting OnDestroy before the
-// process ends. The server's listener threads block in Accept and Receive, so only ending the
-// process stops them.
+// process ends. Ending the process stops the server's threads at once, without waiting the second
+// that its listeners take to see the stop flag.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -107,7 +107,7 @@ namespace MigblockServer.Tests
             return true;
         }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -179,7 +179,12 @@ namespace MigblockServer.Tests
         public void Send(int action, params object[] values)
         {
             byte[] payload = Bytes(values);
-            stream.Write(Bytes(payload.Length + 4, action, payload));
+            Write(payload.Length + 4, action, payload);
+        }
+
+        public void Write(params object[] values)
+        {
+            stream.Write(Bytes(values));
         }
 
         /// <summary>

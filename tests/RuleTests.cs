@@ -1,9 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using CompressionUtility;
 using LibVeltavia;
 using MigblockServer.ChunkCache;
+using MigblockServer.UdpServer;
 using Xunit;
 
 namespace MigblockServer.Tests
@@ -79,6 +83,42 @@ namespace MigblockServer.Tests
             {
                 Directory.SetCurrentDirectory(previous);
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void TheListenersLetGoOfTheirPortsOnceTheServerStops()
+        {
+            GlobalRuntimeValues.HostAddress = "127.0.0.1";
+            GlobalRuntimeValues.HostPort = Server.FreePort();
+            GlobalRuntimeValues.HostUdpPort = Server.FreePort();
+            ServerCore.StartServerCore();
+            FireBackHandler.StartLoop();
+            Thread.Sleep(200);
+            GlobalRuntimeValues.ShouldStop = true;
+            try
+            {
+                Assert.True(Server.Until(() => Binds(GlobalRuntimeValues.HostPort, GlobalRuntimeValues.HostUdpPort), 10));
+            }
+            finally
+            {
+                GlobalRuntimeValues.ShouldStop = false;
+            }
+        }
+
+        private static bool Binds(int tcpPort, int udpPort)
+        {
+            try
+            {
+                TcpListener tcp = new TcpListener(IPAddress.Loopback, tcpPort);
+                tcp.Start();
+                tcp.Stop();
+                new UdpClient(new IPEndPoint(IPAddress.Loopback, udpPort)).Dispose();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
             }
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using CompressionUtility;
 using LibVeltavia;
@@ -73,6 +74,15 @@ namespace MigblockServer.Tests
             Assert.Equal(Server.Version + "~Test World", Encoding.ASCII.GetString(text));
             Assert.Equal(World.Icon, icon);
             Assert.Equal(8 + text.Length + icon.Length, length);
+
+            // A pinger that has gone before the answer leaves no exception on the server.
+            using (TcpClient gone = new TcpClient("127.0.0.1", world.Server.Port) { LingerState = new LingerOption(true, 0) })
+            {
+                gone.GetStream().WriteByte(2);
+            }
+            Regex escaped = new Regex(@"NetworkStream\.Write\(.*\)\s+at MigblockServer\.ServerCore\.HandleConnection");
+            Server.Until(() => world.Server.Output.Contains("Ping Error") || escaped.IsMatch(world.Server.Output), 5);
+            Assert.DoesNotMatch(escaped, world.Server.Output);
         }
 
         [Fact]
@@ -86,12 +96,34 @@ namespace MigblockServer.Tests
             second.Expect(7, body => body.SequenceEqual(Bytes(first.Id, 3, "ann", 5, "looks")));
             world.Leave(second);
             first.Expect(8, body => body.SequenceEqual(Bytes(second.Id)));
+
+            // A client that goes during its login, or as soon as it is in, does not keep its name
+            // online.
+            using (TcpClient quitter = new TcpClient("127.0.0.1", world.Server.Port) { LingerState = new LingerOption(true, 0) })
+            {
+                byte[] credentials = Bytes("eli%pw%" + Server.Version);
+                quitter.GetStream().Write(Bytes(new byte[] { 0 }, credentials.Length, credentials, 5, "looks"));
+            }
+            string[] brief = { "fin0", "fin1", "fin2", "fin3", "fin4" };
+            foreach (string name in brief)
+            {
+                world.Join(name).Dispose();
+            }
+            foreach (string name in brief.Prepend("eli"))
+            {
+                Assert.True(Server.Until(() =>
+                {
+                    using Client again = world.Join(name);
+                    return again.Id >= 0;
+                }, 15), name);
+            }
         }
 
         [Fact]
         public void LoginIsRefusedForAWrongPassphraseANameOnlineOrAnotherVersion()
         {
             world.Leave(world.Join("cat"));
+            Assert.NotEqual("pw", File.ReadAllText(world.Server.InFolder("world", "useraccountdata", "cat")));
             using (Client wrong = new Client(world.Server.Port, "cat", "other"))
             {
                 Assert.Equal(-2, wrong.Id);
@@ -104,6 +136,18 @@ namespace MigblockServer.Tests
             }
             using Client old = new Client(world.Server.Port, "dan", version: "0.0.1");
             Assert.Equal("The Server is on Version: '" + Server.Version + "' and you are on version: '0.0.1'.", old.Refusal);
+
+            // An account saved with its plain passphrase, before hashing, still logs in.
+            string plain = world.Server.InFolder("world", "useraccountdata", "abe");
+            File.WriteAllText(plain, "secret");
+            world.Leave(new Client(world.Server.Port, "abe", "secret"));
+            Assert.NotEqual("secret", File.ReadAllText(plain));
+
+            // A login without all three fields is refused.
+            using TcpClient solo = new TcpClient("127.0.0.1", world.Server.Port);
+            solo.GetStream().ReadTimeout = 15000;
+            solo.GetStream().Write(Bytes(new byte[] { 0 }, 4, "solo", 5, "looks"));
+            Assert.Equal(-2, ReadInt(solo.GetStream()));
         }
 
         [Fact]
@@ -115,6 +159,13 @@ namespace MigblockServer.Tests
             Assert.Contains(ground, id => id != 0);
             Assert.Equal(ground, client.Chunk(0, 1, 0));
             Assert.DoesNotContain(client.Chunk(-1, -1, -1), id => id == 0);
+
+            // A chunk connection for this client from another address is closed.
+            using TcpClient stranger = new TcpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0));
+            stranger.Connect("127.0.0.1", world.Server.Port);
+            stranger.GetStream().ReadTimeout = 15000;
+            stranger.GetStream().Write(Bytes(new byte[] { 1 }, client.Id));
+            Assert.Equal(0, stranger.GetStream().Read(new byte[1]));
         }
 
         [Fact]
@@ -143,6 +194,11 @@ namespace MigblockServer.Tests
             talker.Send(33, Veltavia.Toxify("fell from a cliff"));
             listener.ExpectChat("hal fell from a cliff");
             talker.RoundTrip();
+
+            // A frame whose length can't hold an action ends the connection.
+            using Client broken = world.Join("jon");
+            broken.Write(0, 4, 39);
+            world.Keeper.Expect(8, body => BitConverter.ToInt32(body, 0) == broken.Id);
         }
 
         [Fact]
@@ -193,6 +249,7 @@ namespace MigblockServer.Tests
             Assert.Empty(near.Expect(21));
             far.Send(20, key);
             far.ExpectChat("This Corpse is occupied!");
+            near.Send(22, 100, key); // A length that the packet can't hold is ignored.
             near.Send(22, key.Length, key, "sword");
             near.Send(20, key);
             Assert.Equal(Bytes("sword"), near.Expect(21));
@@ -229,6 +286,7 @@ namespace MigblockServer.Tests
         public void MetadataThatIsWrittenComesBack()
         {
             using Client client = world.Join("quin");
+            client.Send(37, 100, "sign"); // A length that the packet can't hold is ignored.
             client.Send(37, 4, "sign", "Welcome");
             client.Send(36, "sign");
             Assert.Equal(Bytes(4, "sign", "Welcome"), client.Expect(38));

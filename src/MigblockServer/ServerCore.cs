@@ -40,8 +40,11 @@ namespace MigblockServer
         {
             while (!GlobalRuntimeValues.ShouldStop)
             {
-                // AcceptTcpClient blocks, so ShouldStop is only seen after the next connection
-                // arrives.
+                // Waits at most a second for a connection, so ShouldStop is seen without one.
+                if (!listener.Server.Poll(1000000, SelectMode.SelectRead))
+                {
+                    continue;
+                }
                 var client = listener.AcceptTcpClient();
                 // Each connection gets its own thread so a slow handler can't hold up accepting.
                 new Thread(() => HandleConnection(client)).Start();
@@ -54,11 +57,12 @@ namespace MigblockServer
         {
             byte[] modeBuf = new byte[1];
             // One byte picks the mode: 0 main client, 1 chunk client, 2 ping, anything else is
-            // dropped. If the peer closes before sending, Read returns 0, the buffer stays 0, and
-            // the connection is treated as a main client.
-            client.GetStream().Read(modeBuf, 0, modeBuf.Length);
-
-            if (modeBuf[0] == 0)
+            // dropped, as is a peer that closes before sending it.
+            if (client.GetStream().Read(modeBuf, 0, modeBuf.Length) == 0)
+            {
+                client.Close();
+            }
+            else if (modeBuf[0] == 0)
             {
                 //This is a main client.
                 ClientHandling.HandleClient(client);
@@ -79,8 +83,15 @@ namespace MigblockServer
                 // follows the host (little-endian on common platforms); the launcher must read it
                 // the same way. E.g. a 1000-byte response sends E8 03 00 00.
                 byte[] lengthBytes = BitConverter.GetBytes(response.Length);
-                client.GetStream().Write(lengthBytes, 0, lengthBytes.Length);
-                client.GetStream().Write(response, 0, response.Length);
+                try
+                {
+                    client.GetStream().Write(lengthBytes, 0, lengthBytes.Length);
+                    client.GetStream().Write(response, 0, response.Length);
+                }
+                catch (System.IO.IOException e)
+                {
+                    Logging.Log("ServerCore", "Ping Error: " + e.Message);
+                }
 
                 client.Close();
             }

@@ -19,7 +19,8 @@ namespace MigblockServer.ChunkServer
             byte[] header = new byte[4];
             client.GetStream().Read(header, 0, 4);
             int clientID = System.BitConverter.ToInt32(header, 0);
-            if (clientID<0) {
+            // Only from the address that the client logged in from.
+            if (clientID<0 || !MainServer.UserCache.ClientHasAddress(clientID, ((System.Net.IPEndPoint)client.Client.RemoteEndPoint).Address)) {
                 client.Close();
                 return;
             }

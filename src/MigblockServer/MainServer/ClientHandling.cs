@@ -4,6 +4,7 @@ using MigblockServer.UdpServer;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -18,14 +19,23 @@ namespace MigblockServer.MainServer
 
             while (UserCache.ClientIsOnline(clientID))
             {
-                while (UserCache.GetSendQueueCount(clientID) != 0)
+                try
                 {
-                    byte[] packet = UserCache.PopSendQueue(clientID);
+                    while (UserCache.GetSendQueueCount(clientID) != 0)
+                    {
+                        byte[] packet = UserCache.PopSendQueue(clientID);
 
-                    byte[] packetLength = BitConverter.GetBytes(packet.Length);
+                        byte[] packetLength = BitConverter.GetBytes(packet.Length);
 
-                    stream.Write(packetLength, 0, 4);
-                    stream.Write(packet, 0, packet.Length);
+                        stream.Write(packetLength, 0, 4);
+                        stream.Write(packet, 0, packet.Length);
+                    }
+                }
+                catch (Exception e)
+                {
+                    // The connection has gone; RecvLoop sees it too and handles the leave.
+                    Logging.Log("Exception while sending to client `" + clientID + "': " + e.Message);
+                    break;
                 }
 
                 Thread.Sleep(16);
@@ -34,7 +44,9 @@ namespace MigblockServer.MainServer
 
         private static void RecvLoop(TcpClient client, int clientID)
         {
-            var stream = client.GetStream();
+            // Taken in the loop's try: once a send has failed, GetStream throws, and the leave
+            // must still be handled.
+            NetworkStream stream = null;
 
             // 0 = getpacket
             // 1 = dataArrive
@@ -50,6 +62,7 @@ namespace MigblockServer.MainServer
             {
                 try
                 {
+                    stream = stream ?? client.GetStream();
                     rec = stream.Read(singleBuffer, 0, 1);
                     messageBuffer.Add(singleBuffer[0]);
 
@@ -70,7 +83,9 @@ namespace MigblockServer.MainServer
                             }
                             break;
                         case 1:
-                            if (messageBuffer.Count == targetBuf)
+                            // A length below 4 gives a frame too short to parse, which ends the
+                            // connection.
+                            if (messageBuffer.Count >= targetBuf)
                             {
                                 PacketParser.ParsePacket(clientID, messageBuffer.ToArray());
 
@@ -93,7 +108,7 @@ namespace MigblockServer.MainServer
 
             Syncing.SendPlayerLeave(clientID);
 
-            stream.Close();
+            stream?.Close();
             client.Close();
 
             if (UserCache.OnlineClients() == 0)
@@ -125,7 +140,7 @@ namespace MigblockServer.MainServer
 
             string[] cred = Encoding.ASCII.GetString(username_b).Split('%');
 
-            if (!Accounting.CheckCredentials(cred[0], cred[1]))
+            if (cred.Length < 3 || !Accounting.CheckCredentials(cred[0], cred[1]))
             {
                 Logging.Log("MainServer", clientID + ": As '" + cred[0] + "' failed to validate!");
                 
@@ -170,20 +185,36 @@ namespace MigblockServer.MainServer
 
             UserCache.SetPlayerLooks(clientID, createok_b);
 
+            UserCache.SetClientAddress(clientID, ((IPEndPoint)client.Client.RemoteEndPoint).Address);
+
             byte[] clientIDPacket = BitConverter.GetBytes(clientID);
 
-            client.GetStream().Write(clientIDPacket, 0, 4);
-
-            byte[] playerData = PlayerData.Serialization.LoadPlayerData(cred[0]);
-
-            if (playerData != null)
+            try
             {
-                client.GetStream().Write(BitConverter.GetBytes(playerData.Length), 0, 4);
-                client.GetStream().Write(playerData, 0, playerData.Length);
+                client.GetStream().Write(clientIDPacket, 0, 4);
+
+                byte[] playerData = PlayerData.Serialization.LoadPlayerData(cred[0]);
+
+                if (playerData != null)
+                {
+                    client.GetStream().Write(BitConverter.GetBytes(playerData.Length), 0, 4);
+                    client.GetStream().Write(playerData, 0, playerData.Length);
+                }
+                else
+                {
+                    client.GetStream().Write(BitConverter.GetBytes(-1), 0, 4);
+                }
             }
-            else
+            catch (IOException e)
             {
-                client.GetStream().Write(BitConverter.GetBytes(-1), 0, 4);
+                // The client left during its login, so its name must not stay online.
+                Logging.Log("MainServer", "'" + cred[0] + "' left while joining: " + e.Message);
+
+                UserCache.SetClientOffline(clientID);
+
+                client.Close();
+
+                return;
             }
 
             Syncing.SendPlayerJoin(clientID, cred[0]);
@@ -233,17 +264,25 @@ namespace MigblockServer.MainServer
 
         public static void ConnectionFailPing(int failID, string failMessage, NetworkStream stream)
         {
-            byte[] type = BitConverter.GetBytes(-2);
+            try
+            {
+                byte[] type = BitConverter.GetBytes(-2);
 
-            stream.Write(type, 0, 4);
+                stream.Write(type, 0, 4);
 
-            byte[] failMessage_len = BitConverter.GetBytes(failMessage.Length);
+                byte[] failMessage_len = BitConverter.GetBytes(failMessage.Length);
 
-            stream.Write(failMessage_len, 0, 4);
+                stream.Write(failMessage_len, 0, 4);
 
-            byte[] fail_message = Encoding.ASCII.GetBytes(failMessage);
+                byte[] fail_message = Encoding.ASCII.GetBytes(failMessage);
 
-            stream.Write(fail_message, 0, fail_message.Length);
+                stream.Write(fail_message, 0, fail_message.Length);
+            }
+            catch (IOException e)
+            {
+                // A client that has already gone can't be told; the caller still closes it.
+                Logging.Log("MainServer", "Refusal not sent: " + e.Message);
+            }
         }
     }
 }

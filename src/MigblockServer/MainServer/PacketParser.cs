@@ -163,6 +163,7 @@ namespace MigblockServer.MainServer
                 case 022:
                     {
                         int posStringLength = BitConverter.ToInt32(data, 8);
+                        if (posStringLength < 0 || posStringLength > data.Length - 12) { break; } // A length that the packet can't hold.
 
                         byte[] posStringBytes = new byte[posStringLength];
                         Buffer.BlockCopy(data, 12, posStringBytes, 0, posStringBytes.Length);
@@ -261,6 +262,7 @@ namespace MigblockServer.MainServer
                 case 037:
                     {
                         int metaDataKeyLength = BitConverter.ToInt32(data, 8);
+                        if (metaDataKeyLength < 0 || metaDataKeyLength > data.Length - 12) { break; } // A length that the packet can't hold.
 
                         byte[] metaDataKeyBytes = new byte[metaDataKeyLength];
                         Buffer.BlockCopy(data, 12, metaDataKeyBytes, 0, metaDataKeyBytes.Length);
@@ -380,6 +382,7 @@ namespace MigblockServer.MainServer
                 case 059:
                     {
                         int posStringLength = BitConverter.ToInt32(data, 8);
+                        if (posStringLength < 0 || posStringLength > data.Length - 12) { break; } // A length that the packet can't hold.
 
                         byte[] posStringBytes = new byte[posStringLength];
                         Buffer.BlockCopy(data, 12, posStringBytes, 0, posStringBytes.Length);

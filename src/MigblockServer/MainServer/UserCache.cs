@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading;
 
 namespace MigblockServer.MainServer
@@ -20,6 +21,8 @@ namespace MigblockServer.MainServer
         static Dictionary<int, byte[]> playerLooksData = new Dictionary<int, byte[]>();
 
         static Dictionary<int, Kiera3> playerPosData = new Dictionary<int, Kiera3>();
+
+        static Dictionary<int, IPAddress> clientAddresses = new Dictionary<int, IPAddress>();
 
         // add chunk request to selected clientIDs list
 
@@ -509,6 +512,35 @@ namespace MigblockServer.MainServer
             }
         }
 
+        // The address a client logged in from; its chunk connection must come from there too.
+        public static void SetClientAddress(int clientID, IPAddress address)
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                clientAddresses[clientID] = address;
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
+        public static bool ClientHasAddress(int clientID, IPAddress address)
+        {
+            mutex.WaitOne();
+
+            try
+            {
+                return clientAddresses.ContainsKey(clientID) && clientAddresses[clientID].Equals(address);
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+        }
+
         public static void ClearAllCache()
         {
             mutex.WaitOne();
@@ -521,6 +553,7 @@ namespace MigblockServer.MainServer
                 clientStatusList.Clear();
                 playerLooksData.Clear();
                 playerPosData.Clear();
+                clientAddresses.Clear();
             }
             finally
             {

@@ -18,13 +18,29 @@ namespace MigblockServer.UdpServer
         private static void Loop(int hostPort) // This loop will get itself invoked each time it's told to start.
         {
             IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(GlobalRuntimeValues.HostAddress), GlobalRuntimeValues.HostUdpPort);
-            UdpClient udpc = new UdpClient(endPoint);
+            using UdpClient udpc = new UdpClient(endPoint); // Closed however the loop ends, so the port is freed.
 
             Logging.Log("UdpServer", "Hosting Udp FireBack on: '" + GlobalRuntimeValues.HostAddress + ":" + GlobalRuntimeValues.HostUdpPort.ToString() + "'.");
 
             while (!GlobalRuntimeValues.ShouldStop)
             {
-                var data = udpc.Receive(ref endPoint);
+                // Waits at most a second for a datagram, so ShouldStop is seen without one.
+                if (!udpc.Client.Poll(1000000, SelectMode.SelectRead))
+                {
+                    continue;
+                }
+
+                byte[] data;
+                try
+                {
+                    data = udpc.Receive(ref endPoint);
+                }
+                catch (SocketException e) when (e.SocketErrorCode == SocketError.ConnectionReset)
+                {
+                    // A client that has gone answered a relay with port unreachable; the others
+                    // are still served.
+                    continue;
+                }
 
                 if (!clientPoints.Contains(endPoint))
                 {
