@@ -222,9 +222,8 @@ namespace MigblockServer
         /// </summary>
         static int GetMasterHeight(int x, int z)
         {
-            // The seed shift is applied before GetBiome is called with the shifted x and z. Biomes
-            // used for height therefore differ from the unshifted lookup used in FillBlockStack
-            // and getBiomeName.
+            // The seed shift is applied before GetBiome is called with the shifted x and z, as
+            // FillBlockStack and getBiomeName shift them too.
             x = x + GlobalRuntimeValues.generationSeed;
             z = z - GlobalRuntimeValues.generationSeed;
 
@@ -559,9 +558,9 @@ namespace MigblockServer
             int vecY = chunk.position.y;
             int vecZ = chunk.position.z + z;
 
-            // The biome is looked up again from the unshifted world position, so the column's
-            // blocks can come from a different biome than the one its height came from.
-            switch (GetBiome(vecX, vecZ))
+            // The biome is looked up again at the seed-shifted position, the one its height came
+            // from.
+            switch (GetBiome(vecX + GlobalRuntimeValues.generationSeed, vecZ - GlobalRuntimeValues.generationSeed))
             {
                 case BiomeType.Plains1:
                     {
@@ -741,9 +740,7 @@ namespace MigblockServer
                                 else
                                 {
                                     chunk[x, Y, z] = 3;
-                                    // Uses the local x and z, not world coordinates, so this
-                                    // Perlin pattern repeats in every chunk.
-                                    if (Mathf.PerlinNoise((float)z * 0.0069f, (float)x * 0.0069f) > 0.5f) //except where mystJungle
+                                    if (Mathf.PerlinNoise((float)vecZ * 0.0069f, (float)vecX * 0.0069f) > 0.5f) //except where mystJungle
                                     {
                                         if (height < 100 && Noise.Generate((float)vecX * 0.64f, 0f, (float)vecZ * 0.64f) > 0.82f)
                                         {
@@ -786,7 +783,7 @@ namespace MigblockServer
                                 {
                                     chunk[x, Y, z] = 3;
 
-                                    if (Mathf.PerlinNoise((float)z * 0.0069f, (float)x * 0.0069f) > 0.5f) //except where mystJungle
+                                    if (Mathf.PerlinNoise((float)vecZ * 0.0069f, (float)vecX * 0.0069f) > 0.5f) //except where mystJungle
                                     {
                                         if (Noise.Generate((float)vecX * 0.64f, 0f, (float)vecZ * 0.64f) > 0.82f)
                                         {
@@ -1035,7 +1032,7 @@ namespace MigblockServer
                                     else
                                     {
                                         chunk[x, Y, z] = 3;
-                                        if (Mathf.PerlinNoise((float)z * 0.0069f, (float)x * 0.0069f) > 0.5f) //except where mystJungle
+                                        if (Mathf.PerlinNoise((float)vecZ * 0.0069f, (float)vecX * 0.0069f) > 0.5f) //except where mystJungle
                                         {
                                             if (Noise.Generate((float)vecX * 0.64f, 0f, (float)vecZ * 0.64f) > 0.82f)
                                             {
@@ -1633,12 +1630,12 @@ namespace MigblockServer
         }
 
         /// <summary>
-        /// Display name of the biome at the given unshifted world column; any biome not listed
-        /// gives "Unknown".
+        /// Display name of the biome at the given world column, which the seed shifts as
+        /// GetMasterHeight does; any biome not listed gives "Unknown".
         /// </summary>
         public static string getBiomeName(int x, int z)
         {
-            BiomeType biome = GetBiome(x, z);
+            BiomeType biome = GetBiome(x + GlobalRuntimeValues.generationSeed, z - GlobalRuntimeValues.generationSeed);
             switch (biome)
             {
                 case BiomeType.Plains1: return "Plains1";
