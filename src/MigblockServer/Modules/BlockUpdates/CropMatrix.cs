@@ -148,7 +148,7 @@ namespace MigblockServer.Modules.BlockUpdates
                 CropCell cell = PopCell();
                 if(!IsCrop(ChunkManager.GetWorldValue(cell.pos.x,cell.pos.y,cell.pos.z,true)))
                 {
-                    return;
+                    continue;
                 }
                 if(!GroundSuitable(ChunkManager.GetWorldValue(cell.pos.x,cell.pos.y,cell.pos.z,true),ChunkManager.GetWorldValue(cell.pos.x,cell.pos.y-1,cell.pos.z,true)))
                 {

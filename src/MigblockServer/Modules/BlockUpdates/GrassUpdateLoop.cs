@@ -296,8 +296,9 @@ namespace MigblockServer.Modules.BlockUpdates
                             }
                         }
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        Logging.Log("BlockUpdateManager", "Pass ended early: " + e.Message);
                     }
                     // The stopwatch is stopped before the next check, so the time read at the top
                     // of the loop is only the time this pass took.

@@ -6,6 +6,8 @@ namespace MigblockServer.Modules.BlockUpdates
     //Knowledge of reactions and world updates, such as water flow and tree growth
     public static class ReactionIndex
     {
+        private static System.Random expiryRandom = new System.Random();
+
         /// <summary>
         /// Runs after a block changes at (x, y, z). It checks the block and its six face neighbours
         /// for simulations to start, clears plant-like blocks sitting on top, and re-checks whether
@@ -87,8 +89,11 @@ namespace MigblockServer.Modules.BlockUpdates
 
                 case (ushort)207:
                     // Expiry is given a random value from 512 to 1023, because Next excludes its
-                    // upper bound, so nodes registered together do not all expire at once.
-                    ExpireMatrix.AddNode(new Valvaria3(x, y, z), new System.Random().Next(512, 1024));
+                    // upper bound, so nodes registered together do not all expire at once. One
+                    // generator serves them all: new ones made in the same tick share a seed.
+                    int expiry;
+                    lock (expiryRandom) { expiry = expiryRandom.Next(512, 1024); }
+                    ExpireMatrix.AddNode(new Valvaria3(x, y, z), expiry);
                     return;
             }
         }

@@ -39,9 +39,10 @@ namespace MigblockServer.Modules.Entity.Corpse
 
             try
             {
-                foreach(Valvaria3 point in syncList.Values)
+                foreach(KeyValuePair<string, Valvaria3> entry in syncList)
                 {
-                    string key = $"0{point.x}{point.y}{point.z}";
+                    Valvaria3 point = entry.Value;
+                    string key = entry.Key;
                     foreach(int clientID in UserCache.GetOnlineClientIDs())
                     {
                         if(!viewCache.ContainsKey(clientID))
