@@ -15,12 +15,14 @@ namespace MigblockServer.MainServer
     {
         private static void SendLoop(TcpClient client, int clientID)
         {
-            var stream = client.GetStream();
+            // Taken in the loop's try, as RecvLoop may have closed the client already.
+            NetworkStream stream = null;
 
             while (UserCache.ClientIsOnline(clientID))
             {
                 try
                 {
+                    stream = stream ?? client.GetStream();
                     while (UserCache.GetSendQueueCount(clientID) != 0)
                     {
                         byte[] packet = UserCache.PopSendQueue(clientID);
