@@ -68,4 +68,27 @@ namespace UnityEngine
         /// </summary>
         public static float PerlinNoise(float x, float y) => (SimplexNoise.Noise.Generate(x, y, 0f) + 1f) / 2f;
     }
+
+    /// <summary>
+    /// A whole-number position. Equal positions are equal keys in a Dictionary and in
+    /// List.Contains.
+    /// </summary>
+    [Serializable]
+    public struct Vector3Int : IEquatable<Vector3Int>
+    {
+        public int x;
+        public int y;
+        public int z;
+
+        public Vector3Int(int x, int y, int z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public bool Equals(Vector3Int other) => x == other.x && y == other.y && z == other.z;
+        public override bool Equals(object obj) => obj is Vector3Int other && Equals(other);
+        public override int GetHashCode() => HashCode.Combine(x, y, z);
+    }
 }

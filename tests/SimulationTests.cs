@@ -4,6 +4,7 @@ using MigblockServer.Modules.BlockUpdates;
 using UltimateSerializer;
 using Xunit;
 using static MigblockServer.Tests.Client;
+using UnityEngine;
 
 namespace MigblockServer.Tests
 {
@@ -17,7 +18,7 @@ namespace MigblockServer.Tests
             {
                 Directory.CreateDirectory(Path.Combine(folder, "world", "data"));
                 File.WriteAllBytes(Path.Combine(folder, "world", "data", "expirations.data"), USerialization.Serialize(
-                    new List<ExpireMatrix.ExpiryNode> { new ExpireMatrix.ExpiryNode { pos = new Valvaria3(200, 400, 0), timer = 6 } }));
+                    new List<ExpireMatrix.ExpiryNode> { new ExpireMatrix.ExpiryNode { pos = new Vector3Int(200, 400, 0), timer = 6 } }));
             });
             using Client gardener = new Client(server.Port, "gardener");
             using Client watcher = new Client(server.Port, "watcher");

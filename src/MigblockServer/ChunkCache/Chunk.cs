@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 
 namespace MigblockServer.ChunkCache
@@ -7,14 +8,14 @@ namespace MigblockServer.ChunkCache
     public class Chunk
     {
         public ChunkLoc location;
-        public Valvaria3 position;
+        public Vector3Int position;
         public bool filled = false;
 		private ushort[] values = new ushort[8192];
 
         public Chunk(ChunkLoc loc)
         {
             location = loc;
-            position = new Valvaria3(loc.X*16, loc.Y*32, loc.Z*16);
+            position = new Vector3Int(loc.X*16, loc.Y*32, loc.Z*16);
         }
 
         public ushort this[int x, int y, int z]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 
 
 namespace MigblockServer.ChunkCache
@@ -8,13 +9,13 @@ namespace MigblockServer.ChunkCache
     public class Sector
     {
         public SectorLoc location;
-        public Valvaria3 position;
+        public Vector3Int position;
         private Chunk[] chunks = new Chunk[64];
 
         public Sector(SectorLoc loc)
         {
             location = loc;
-            position = new Valvaria3(loc.X*64, loc.Y*128, loc.Z*64);
+            position = new Vector3Int(loc.X*64, loc.Y*128, loc.Z*64);
         }
 
         public Chunk this[int x, int y, int z]

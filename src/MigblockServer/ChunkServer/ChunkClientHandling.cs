@@ -2,6 +2,7 @@ using System.Net.Sockets;
 using System.Threading;
 using MigblockServer.ChunkCache;
 using System;
+using UnityEngine;
 
 namespace MigblockServer.ChunkServer
 {
@@ -35,7 +36,7 @@ namespace MigblockServer.ChunkServer
                         continue;
                     }
 
-                    Valvaria3 request = MainServer.UserCache.PopChunkRequest(clientID);
+                    Vector3Int request = MainServer.UserCache.PopChunkRequest(clientID);
 
                     ushort[] chunkValues = ChunkManager.GetChunkValues(new ChunkLoc(request.x, request.y, request.z));
 

@@ -10,6 +10,7 @@ using MigblockServer.Modules.Creature;
 using MigblockServer.Modules.Entity.Corpse;
 using MigblockServer.Modules.FloatingItem;
 using System;
+using Vector3Int = UnityEngine.Vector3Int;
 
 
 
@@ -33,7 +34,7 @@ namespace MigblockServer.MainServer
                         int y = BitConverter.ToInt32(data, 12);
                         int z = BitConverter.ToInt32(data, 16);
 
-                        Kiera3 chunkPos = new Kiera3(x, y, z);
+                        Vector3Int chunkPos = new Vector3Int(x, y, z);
                         UserCache.AddChunkRequest(clientID, chunkPos);
 
                         break;
@@ -116,7 +117,7 @@ namespace MigblockServer.MainServer
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
                         int z = BitConverter.ToInt32(data, 16);
-                        UserCache.SetPlayerPos(clientID, new Kiera3(x, y, z));
+                        UserCache.SetPlayerPos(clientID, new Vector3Int(x, y, z));
                         break;
                     }
 
@@ -133,7 +134,7 @@ namespace MigblockServer.MainServer
 
                         Corpse.Serialization.WriteCorpse(key, corpseData);
 
-                        MigblockServer.Modules.Entity.Corpse.Syncing.AddToSync(key, new Kiera3(x, y, z));
+                        MigblockServer.Modules.Entity.Corpse.Syncing.AddToSync(key, new Vector3Int(x, y, z));
                         break;
                     }
 

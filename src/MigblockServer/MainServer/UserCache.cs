@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
+using UnityEngine;
 
 namespace MigblockServer.MainServer
 {
@@ -10,7 +11,7 @@ namespace MigblockServer.MainServer
         // mutex for thread safety
         static Mutex mutex = new Mutex();
 
-        static Dictionary<int, List<Kiera3>> chunkRequestLists = new Dictionary<int, List<Kiera3>>();
+        static Dictionary<int, List<Vector3Int>> chunkRequestLists = new Dictionary<int, List<Vector3Int>>();
 
         static List<bool> clientStatusList = new List<bool>();
 
@@ -20,13 +21,13 @@ namespace MigblockServer.MainServer
 
         static Dictionary<int, byte[]> playerLooksData = new Dictionary<int, byte[]>();
 
-        static Dictionary<int, Kiera3> playerPosData = new Dictionary<int, Kiera3>();
+        static Dictionary<int, Vector3Int> playerPosData = new Dictionary<int, Vector3Int>();
 
         static Dictionary<int, IPAddress> clientAddresses = new Dictionary<int, IPAddress>();
 
         // add chunk request to selected clientIDs list
 
-        public static void AddChunkRequest(int clientID, Kiera3 chunkRequest)
+        public static void AddChunkRequest(int clientID, Vector3Int chunkRequest)
         {
             mutex.WaitOne();
 
@@ -34,7 +35,7 @@ namespace MigblockServer.MainServer
             {
                 if (!chunkRequestLists.ContainsKey(clientID))
                 {
-                    chunkRequestLists.Add(clientID, new List<Kiera3>());
+                    chunkRequestLists.Add(clientID, new List<Vector3Int>());
                 }
 
                 chunkRequestLists[clientID].Add(chunkRequest);
@@ -69,11 +70,11 @@ namespace MigblockServer.MainServer
 
         }
 
-        public static Kiera3 PopChunkRequest(int clientID)
+        public static Vector3Int PopChunkRequest(int clientID)
         {
             mutex.WaitOne();
 
-            Kiera3 res = new Kiera3(0, 0, 0);
+            Vector3Int res = new Vector3Int(0, 0, 0);
 
             try
             {
@@ -469,7 +470,7 @@ namespace MigblockServer.MainServer
             }
         }
 
-        public static void SetPlayerPos(int clientID, Kiera3 pos)
+        public static void SetPlayerPos(int clientID, Vector3Int pos)
         {
             mutex.WaitOne();
 
@@ -490,7 +491,7 @@ namespace MigblockServer.MainServer
             }
         }
 
-        public static Kiera3 GetPlayerPos(int clientID)
+        public static Vector3Int GetPlayerPos(int clientID)
         {
             mutex.WaitOne();
 
@@ -503,7 +504,7 @@ namespace MigblockServer.MainServer
                 }
                 else
                 {
-                    return new Kiera3(0, 0, 0);
+                    return new Vector3Int(0, 0, 0);
                 }
             }
             finally

@@ -6,6 +6,7 @@ using MigblockServer;
 using MigblockServer.ChunkCache;
 using MigblockServer.MainServer;
 using UltimateSerializer;
+using Vector3Int = UnityEngine.Vector3Int;
 
 namespace MigblockServer.Modules.BlockUpdates
 {
@@ -20,7 +21,7 @@ namespace MigblockServer.Modules.BlockUpdates
         [Serializable]
         public class CropCell
         {
-            public Valvaria3 pos;
+            public Vector3Int pos;
             public int timer;
         }
 
@@ -108,7 +109,7 @@ namespace MigblockServer.Modules.BlockUpdates
         // ---------------------------------- //
 
 
-        public static void AddCropToSimulation(Valvaria3 pos)
+        public static void AddCropToSimulation(Vector3Int pos)
         {
             // The timer comes from the block that is at this position now. A block that is not a
             // crop gets a timer of 0, so it moves on at its first pass.

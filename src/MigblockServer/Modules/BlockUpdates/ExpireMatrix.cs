@@ -5,6 +5,7 @@ using System.Threading;
 using MigblockServer;
 using MigblockServer.MainServer;
 using UltimateSerializer;
+using UnityEngine;
 
 namespace MigblockServer.Modules.BlockUpdates
 {
@@ -19,7 +20,7 @@ namespace MigblockServer.Modules.BlockUpdates
         [Serializable]
         public class ExpiryNode
         {
-            public Valvaria3 pos;
+            public Vector3Int pos;
             public int timer;
         }
 
@@ -100,7 +101,7 @@ namespace MigblockServer.Modules.BlockUpdates
 
         // ---------------------------------- //
 
-        public static void AddNode(Valvaria3 pos, int timer)
+        public static void AddNode(Vector3Int pos, int timer)
         {
             // Saved at once, so a newly added node is on disk even before the next periodic save.
             AddCell(new ExpiryNode(){pos=pos,timer=timer});

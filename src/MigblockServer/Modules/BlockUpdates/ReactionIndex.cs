@@ -1,5 +1,6 @@
 using System;
 using MigblockServer.ChunkCache;
+using UnityEngine;
 
 namespace MigblockServer.Modules.BlockUpdates
 {
@@ -35,7 +36,7 @@ namespace MigblockServer.Modules.BlockUpdates
             // spot if it is a crop.
             if (CropMatrix.IsCrop(ChunkManager.GetWorldValue(x, y, z, true)))
             {
-                CropMatrix.AddCropToSimulation(new Valvaria3(x, y, z));
+                CropMatrix.AddCropToSimulation(new Vector3Int(x, y, z));
             }
 
         }
@@ -54,37 +55,37 @@ namespace MigblockServer.Modules.BlockUpdates
                     WaterSimulation.AddToSimulation(x, y, z);
                     return;
                 case (ushort)745:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)746:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)748:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)747:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)754:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)749:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)750:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)751:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)752:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)753:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
                 case (ushort)770:
-                    SaplingMatrix.AddSaplingToSimulation(new Valvaria3(x, y, z));
+                    SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
 
                 case (ushort)207:
@@ -93,7 +94,7 @@ namespace MigblockServer.Modules.BlockUpdates
                     // generator serves them all: new ones made in the same tick share a seed.
                     int expiry;
                     lock (expiryRandom) { expiry = expiryRandom.Next(512, 1024); }
-                    ExpireMatrix.AddNode(new Valvaria3(x, y, z), expiry);
+                    ExpireMatrix.AddNode(new Vector3Int(x, y, z), expiry);
                     return;
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace MigblockServer.Modules.BlockUpdates
 {
@@ -15,7 +16,7 @@ namespace MigblockServer.Modules.BlockUpdates
         /// Positions of saplings still waiting to grow, processed front to back as a queue; the
         /// same list is written to disk by Save.
         /// </summary>
-        private static List<Kiera3> simCache = new List<Kiera3>();
+        private static List<Vector3Int> simCache = new List<Vector3Int>();
 
         private static System.Random random = new System.Random();
 
@@ -33,11 +34,11 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             if (System.IO.File.Exists(GlobalRuntimeValues.WorldName + "/data/saplings.data"))
             {
-                simCache = (List<Kiera3>)UltimateSerializer.USerialization.Deserialize<List<Kiera3>>(System.IO.File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/saplings.data"));
+                simCache = (List<Vector3Int>)UltimateSerializer.USerialization.Deserialize<List<Vector3Int>>(System.IO.File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/saplings.data"));
             }
             else
             {
-                simCache = new List<Kiera3>();
+                simCache = new List<Vector3Int>();
             }
         }
 
@@ -72,7 +73,7 @@ namespace MigblockServer.Modules.BlockUpdates
         /// Appends to the back of the queue. A position added twice is simply kept twice and
         /// checked twice per tick.
         /// </summary>
-        private static void AddCell(Kiera3 pos)
+        private static void AddCell(Vector3Int pos)
         {
             mutex.WaitOne();
             try
@@ -89,10 +90,10 @@ namespace MigblockServer.Modules.BlockUpdates
         /// Removes and returns the front entry. The caller must know the list is not empty, because
         /// index 0 on an empty list throws.
         /// </summary>
-        private static Kiera3 PopCell()
+        private static Vector3Int PopCell()
         {
             mutex.WaitOne();
-            Kiera3 t;
+            Vector3Int t;
             try
             {
                 t = simCache[0];
@@ -109,7 +110,7 @@ namespace MigblockServer.Modules.BlockUpdates
         /// Saves straight away so a new sapling survives a restart even if the periodic save has
         /// not come round yet.
         /// </summary>
-        public static void AddSaplingToSimulation(Kiera3 pos)
+        public static void AddSaplingToSimulation(Vector3Int pos)
         {
             AddCell(pos);
             Save();
@@ -148,7 +149,7 @@ namespace MigblockServer.Modules.BlockUpdates
             }
             for (int i = 0; i < simCount; i++)
             {
-                Kiera3 pos = PopCell();
+                Vector3Int pos = PopCell();
                 // The ground test reads the block directly below. On failure the sapling position
                 // is sent block id 704 and is dropped from tracking, so it is never checked again.
                 if (!GroundSuitable(MigblockServer.ChunkCache.ChunkManager.GetWorldValue(pos.x, pos.y - 1, pos.z, true)))

@@ -5,6 +5,7 @@ using System.Threading;
 
 using MigblockServer;
 using MigblockServer.MainServer;
+using UnityEngine;
 
 namespace MigblockServer.Modules.Creature
 {
@@ -69,7 +70,7 @@ namespace MigblockServer.Modules.Creature
                 ulong creatureID = GenerateNewID();
                 SaveCreatureData(creatureID, creatureData.GetData());
                 // The position is cut to whole blocks before it goes into the sync list.
-                Modules.Creature.Syncing.AddToSync(creatureID, new Valvaria3((int)creatureData.x, (int)creatureData.y, (int)creatureData.z));
+                Modules.Creature.Syncing.AddToSync(creatureID, new Vector3Int((int)creatureData.x, (int)creatureData.y, (int)creatureData.z));
                 return(creatureID);
             }
             finally

@@ -27,7 +27,7 @@ namespace MigblockServer.Modules.Creature
 
         // ---------------------------------- //
 
-        private static Dictionary<ulong, MigblockServer.Valvaria3> syncList = new();
+        private static Dictionary<ulong, Vector3Int> syncList = new();
         private static Mutex syncList_Mutex = new Mutex();
 
         // ---------------------------------- //
@@ -83,9 +83,9 @@ namespace MigblockServer.Modules.Creature
             }
         }
 
-        private static double DistanceGet(Valvaria3 p1, Valvaria3 p2)
+        private static double DistanceGet(Vector3Int p1, Vector3Int p2)
         {
-            Valvaria3 value = new Valvaria3(p1.x-p2.x,p1.y-p2.y,p1.z-p2.z);
+            Vector3Int value = new Vector3Int(p1.x-p2.x,p1.y-p2.y,p1.z-p2.z);
             return((float)Math.Sqrt(value.x*value.x + value.y*value.y + value.z*value.z));
         }
 
@@ -93,7 +93,7 @@ namespace MigblockServer.Modules.Creature
         /// Adding a key that is already present does nothing, so the first stored position is kept.
         /// The list is saved to disk on every real change.
         /// </summary>
-        public static void AddToSync(ulong key, Valvaria3 pos)
+        public static void AddToSync(ulong key, Vector3Int pos)
         {
             syncList_Mutex.WaitOne();
             try
@@ -135,11 +135,11 @@ namespace MigblockServer.Modules.Creature
             if(File.Exists(savePath))
             {
                 // Replaces the whole in-memory list with the saved one.
-                syncList = (Dictionary<ulong,Valvaria3>)USerialization.Deserialize<Dictionary<ulong,Valvaria3>>(File.ReadAllBytes(savePath));
+                syncList = (Dictionary<ulong,Vector3Int>)USerialization.Deserialize<Dictionary<ulong,Vector3Int>>(File.ReadAllBytes(savePath));
             }
             else
             {
-                syncList = new Dictionary<ulong,Valvaria3>();
+                syncList = new Dictionary<ulong,Vector3Int>();
             }
         }
 

@@ -1,5 +1,4 @@
 using MigblockServer.MainServer;
-using Valvaria3 = MigblockServer.Valvaria3;
 
 namespace MigblockServer.Modules.Entity
 {

@@ -4,13 +4,14 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Threading;
+using UnityEngine;
 
 namespace MigblockServer.Modules.Warphenge
 {
     public static class Core
     {
         private static Mutex mutex = new Mutex();
-        private static Dictionary<Valvaria3, WarphengeData> hengeList = new Dictionary<Valvaria3, WarphengeData>();
+        private static Dictionary<Vector3Int, WarphengeData> hengeList = new Dictionary<Vector3Int, WarphengeData>();
 
         public static void Start()
         {
@@ -22,13 +23,13 @@ namespace MigblockServer.Modules.Warphenge
             if (File.Exists(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"))
             {
                 hengeList =
-                    (Dictionary<Valvaria3, WarphengeData>)
-                    UltimateSerializer.USerialization.Deserialize<Dictionary<Valvaria3, WarphengeData>>(
+                    (Dictionary<Vector3Int, WarphengeData>)
+                    UltimateSerializer.USerialization.Deserialize<Dictionary<Vector3Int, WarphengeData>>(
                     File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"));
             }
             else
             {
-                hengeList = new Dictionary<Valvaria3, WarphengeData>();
+                hengeList = new Dictionary<Vector3Int, WarphengeData>();
             }
         }
 
@@ -80,7 +81,7 @@ namespace MigblockServer.Modules.Warphenge
             }
         }
 
-        private static WarphengeData Get(Valvaria3 key)
+        private static WarphengeData Get(Vector3Int key)
         {
             mutex.WaitOne();
 
@@ -134,7 +135,7 @@ namespace MigblockServer.Modules.Warphenge
 
         public static byte[] GetWarphengeData(int x, int y, int z)
         {
-            WarphengeData inQuestion = Get(new Valvaria3(x, y, z));
+            WarphengeData inQuestion = Get(new Vector3Int(x, y, z));
 
             WarphengeData[] radius = Get(inQuestion.network);
 
@@ -167,7 +168,7 @@ namespace MigblockServer.Modules.Warphenge
     [Serializable]
     public class WarphengeData
     {
-        public Valvaria3 pos = new Valvaria3(0, 0, 0);
+        public Vector3Int pos = new Vector3Int(0, 0, 0);
         public string comment = "";
         public string network = "";
 

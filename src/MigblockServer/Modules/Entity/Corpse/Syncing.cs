@@ -5,14 +5,15 @@ using System.IO;
 using System.Threading;
 using UltimateSerializer;
 using MigblockServer.MainServer;
+using UnityEngine;
 
 namespace MigblockServer.Modules.Entity.Corpse
 {
     public static class Syncing
     {
         static int timer = 0;
-        static Dictionary<int, List<Valvaria3>> viewCache = new Dictionary<int, List<Valvaria3>>();
-        static Dictionary<string, Valvaria3> syncList = new Dictionary<string, Valvaria3>();
+        static Dictionary<int, List<Vector3Int>> viewCache = new Dictionary<int, List<Vector3Int>>();
+        static Dictionary<string, Vector3Int> syncList = new Dictionary<string, Vector3Int>();
         static Mutex syncList_Mutex = new Mutex();
 
         public static void Start()
@@ -39,15 +40,15 @@ namespace MigblockServer.Modules.Entity.Corpse
 
             try
             {
-                foreach(KeyValuePair<string, Valvaria3> entry in syncList)
+                foreach(KeyValuePair<string, Vector3Int> entry in syncList)
                 {
-                    Valvaria3 point = entry.Value;
+                    Vector3Int point = entry.Value;
                     string key = entry.Key;
                     foreach(int clientID in UserCache.GetOnlineClientIDs())
                     {
                         if(!viewCache.ContainsKey(clientID))
                         {
-                            viewCache.Add(clientID, new List<Valvaria3>());
+                            viewCache.Add(clientID, new List<Vector3Int>());
                         }
 
                         if(DistanceGet(point, UserCache.GetPlayerPos(clientID)) < 256)
@@ -72,13 +73,13 @@ namespace MigblockServer.Modules.Entity.Corpse
             }
         }
 
-        private static double DistanceGet(Valvaria3 p1, Valvaria3 p2)
+        private static double DistanceGet(Vector3Int p1, Vector3Int p2)
         {
-            Valvaria3 off = new Valvaria3(p1.x - p2.x, p1.y - p2.y, p1.z - p2.z);
+            Vector3Int off = new Vector3Int(p1.x - p2.x, p1.y - p2.y, p1.z - p2.z);
             return (float)Math.Sqrt((off.x * off.x) + (off.y * off.y) + (off.z * off.z));
         }
 
-        public static void AddToSync(string key, Valvaria3 pos)
+        public static void AddToSync(string key, Vector3Int pos)
         {
             syncList_Mutex.WaitOne();
             try
@@ -117,11 +118,11 @@ namespace MigblockServer.Modules.Entity.Corpse
             string t = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
             if(File.Exists(t))
             {
-                syncList = (Dictionary<string, Valvaria3>)USerialization.Deserialize<Dictionary<string, Valvaria3>>(File.ReadAllBytes(t));
+                syncList = (Dictionary<string, Vector3Int>)USerialization.Deserialize<Dictionary<string, Vector3Int>>(File.ReadAllBytes(t));
                 return;
             }
 
-            syncList = new Dictionary<string, Valvaria3>();
+            syncList = new Dictionary<string, Vector3Int>();
         }
 
         private static void SaveList()
