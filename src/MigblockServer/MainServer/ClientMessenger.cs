@@ -18,7 +18,7 @@ namespace MigblockServer.MainServer
 
             byte[] buffer = new byte[chatMessage.Length + 4];
 
-            byte[] packetType = BitConverter.GetBytes(6);
+            byte[] packetType = BitConverter.GetBytes(PacketTypes.ChatMessageResponse);
 
             for (int i = 0; i < 4; i++)
             {
@@ -38,7 +38,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(4);
+            byte[] type = BitConverter.GetBytes(PacketTypes.BlockEditResponse);
             byte[] px = BitConverter.GetBytes(x);
             byte[] py = BitConverter.GetBytes(y);
             byte[] pz = BitConverter.GetBytes(z);
@@ -65,7 +65,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(10);
+            byte[] type = BitConverter.GetBytes(PacketTypes.UpdatePlayerDataResponse);
 
             byte[] data = new byte[playerData.Length + 4];
 
@@ -86,7 +86,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(12);
+            byte[] type = BitConverter.GetBytes(PacketTypes.ChestContentsResponse);
 
             byte[] data = new byte[chestData.Length + 4];
 
@@ -106,7 +106,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] packetType = BitConverter.GetBytes(16);
+            byte[] packetType = BitConverter.GetBytes(PacketTypes.PlaySoundResponse);
             byte[] soundStringAsBytes = Encoding.ASCII.GetBytes(sound);
             byte[] xx = BitConverter.GetBytes(x);
             byte[] yy = BitConverter.GetBytes(y);
@@ -135,7 +135,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(23);
+            byte[] type = BitConverter.GetBytes(PacketTypes.CreateEntityResponse);
             byte[] entityTypeBytes = BitConverter.GetBytes(entityType);
 
             byte[] buffer = new byte[entityData.Length + 8];
@@ -157,7 +157,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(24);
+            byte[] type = BitConverter.GetBytes(PacketTypes.DestroyEntityResponse);
 
             byte[] et = Encoding.ASCII.GetBytes(entityKey);
 
@@ -180,7 +180,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(21);
+            byte[] type = BitConverter.GetBytes(PacketTypes.CorpseContentsResponse);
 
             byte[] buffer = new byte[corpseData.Length + 4];
 
@@ -200,7 +200,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(28);
+            byte[] type = BitConverter.GetBytes(PacketTypes.PlayParticleResponse);
 
             byte[] xx = BitConverter.GetBytes(x);
             byte[] yy = BitConverter.GetBytes(y);
@@ -230,7 +230,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(30);
+            byte[] type = BitConverter.GetBytes(PacketTypes.TakeDamageResponse);
             byte[] d = BitConverter.GetBytes(damageToDeal);
 
             byte[] buffer = new byte[8];
@@ -247,7 +247,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(32);
+            byte[] type = BitConverter.GetBytes(PacketTypes.BlockToggleResponse);
             byte[] px = BitConverter.GetBytes(x);
             byte[] py = BitConverter.GetBytes(y);
             byte[] pz = BitConverter.GetBytes(z);
@@ -276,7 +276,7 @@ namespace MigblockServer.MainServer
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
             byte[] data = new byte[projectileData.Length + 4];
-            byte[] type = BitConverter.GetBytes(35);
+            byte[] type = BitConverter.GetBytes(PacketTypes.ProjectileCreateResponse);
 
             for (int i = 0; i < 4; i++)
             {
@@ -295,7 +295,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(38);
+            byte[] type = BitConverter.GetBytes(PacketTypes.MetaDataGetResponse);
 
             byte[] key_c = Encoding.ASCII.GetBytes(key);
 
@@ -326,7 +326,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(41);
+            byte[] type = BitConverter.GetBytes(PacketTypes.GetDayEpochResponse);
             byte[] epoch_c = BitConverter.GetBytes(epoch);
 
             byte[] data = new byte[8];
@@ -344,7 +344,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(43);
+            byte[] type = BitConverter.GetBytes(PacketTypes.GetSeasonEpochResponse);
             byte[] epoch_c = BitConverter.GetBytes(epoch);
 
             byte[] data = new byte[8];
@@ -364,7 +364,7 @@ namespace MigblockServer.MainServer
 
             byte[] data = new byte[player.Length + 12];
 
-            byte[] type = BitConverter.GetBytes(45);
+            byte[] type = BitConverter.GetBytes(PacketTypes.CreatureControlResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
             byte[] pusername = Encoding.ASCII.GetBytes(player);
 
@@ -391,7 +391,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] packetType = BitConverter.GetBytes(47);
+            byte[] packetType = BitConverter.GetBytes(PacketTypes.SpawnCreatureResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
 
             byte[] buffer = new byte[12 + data.Length];
@@ -418,7 +418,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(49);
+            byte[] type = BitConverter.GetBytes(PacketTypes.DespawnCreatureResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
 
             byte[] buffer = new byte[12];
@@ -440,7 +440,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(53);
+            byte[] type = BitConverter.GetBytes(PacketTypes.InteractWithCreatureResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
             byte[] cid = BitConverter.GetBytes(interactingClientID);
 
@@ -468,7 +468,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(51);
+            byte[] type = BitConverter.GetBytes(PacketTypes.DamageCreatureResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
             byte[] c = BitConverter.GetBytes(damageAmount);
 
@@ -496,7 +496,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(55);
+            byte[] type = BitConverter.GetBytes(PacketTypes.CreateFloatingItemResponse);
             byte[] id = BitConverter.GetBytes(fid);
 
             byte[] buffer = new byte[itemData.Length + 8];
@@ -519,7 +519,7 @@ namespace MigblockServer.MainServer
         {
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
-            byte[] type = BitConverter.GetBytes(57);
+            byte[] type = BitConverter.GetBytes(PacketTypes.DestroyFloatingItemResponse);
             byte[] id = BitConverter.GetBytes(fid);
             byte[] cid = BitConverter.GetBytes(collectorId);
 
@@ -541,7 +541,7 @@ namespace MigblockServer.MainServer
 
             byte[] buffer = new byte[data.Length + 4];
 
-            var d = BitConverter.GetBytes(61);
+            var d = BitConverter.GetBytes(PacketTypes.WarphengeInfoResponse);
 
             for (int i = 0; i < 4; i++)
             {

@@ -21,14 +21,14 @@ namespace MigblockServer.MainServer
     {
         public static void ParsePacket(int clientID, byte[] data)
         {
-            int seq = BitConverter.ToInt32(data, 00);
+            int seq = BitConverter.ToInt32(data, 0);
 
             int action = BitConverter.ToInt32(data, 4);
 
             switch (action)
             {
                 // requests
-                case 000:
+                case PacketTypes.ChunkRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -42,7 +42,7 @@ namespace MigblockServer.MainServer
 
 
                 // chat messages
-                case 005:
+                case PacketTypes.ChatMessageRequest:
                     {
                         byte[] messageBytes = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, messageBytes, 0, messageBytes.Length);
@@ -53,7 +53,7 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 9:
+                case PacketTypes.SavePlayerDataRequest:
                     {
                         byte[] playerData = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, playerData, 0, playerData.Length);
@@ -62,9 +62,9 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 011:
+                case PacketTypes.ChestContentsRequest:
                     {
-                        int x = BitConverter.ToInt32(data, 08);
+                        int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
                         int z = BitConverter.ToInt32(data, 16);
                         string chestPos = x.ToString() + "_" + y.ToString() + "_" + z.ToString();
@@ -83,7 +83,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 014:
+                case PacketTypes.ChestContentsSetRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -97,7 +97,7 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 015:
+                case PacketTypes.PlaySoundRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -112,7 +112,7 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 017:
+                case PacketTypes.LocaleUpdate:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -121,7 +121,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 018:
+                case PacketTypes.CreateNewCorpseRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -138,7 +138,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 020:
+                case PacketTypes.CorpseContentsRequest:
                     {
                         byte[] posStringBytes = new byte[data.Length - 8];
 
@@ -161,7 +161,7 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 022:
+                case PacketTypes.CorpseContentsSetRequest:
                     {
                         int posStringLength = BitConverter.ToInt32(data, 8);
                         if (posStringLength < 0 || posStringLength > data.Length - 12) { break; } // A length that the packet can't hold.
@@ -177,7 +177,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 027:
+                case PacketTypes.PlayParticleRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -191,7 +191,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 029:
+                case PacketTypes.DamagePlayerRequest:
                     {
                         int playerId = BitConverter.ToInt32(data, 8);
                         int dmg = BitConverter.ToInt32(data, 12);
@@ -201,7 +201,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
                 // blockUpdates
-                case 003:
+                case PacketTypes.BlockEditRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -213,7 +213,7 @@ namespace MigblockServer.MainServer
                         Modules.BlockUpdates.ReactionIndex.CheckReaction(x, y, z);
                         break;
                     }
-                case 031:
+                case PacketTypes.BlockToggleRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -227,7 +227,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 033:
+                case PacketTypes.DeathMessageRequest:
                     {
                         byte[] messageBytes = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, messageBytes, 0, messageBytes.Length);
@@ -238,7 +238,7 @@ namespace MigblockServer.MainServer
                     }
 
 
-                case 034:
+                case PacketTypes.ProjectileCreateRequest:
                     {
                         byte[] projBytes = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, projBytes, 0, projBytes.Length);
@@ -251,7 +251,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 036:
+                case PacketTypes.MetaDataGetRequest:
                     {
                         byte[] metaDataKeyRaw = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, metaDataKeyRaw, 0, metaDataKeyRaw.Length);
@@ -260,7 +260,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 037:
+                case PacketTypes.MetaDataSetRequest:
                     {
                         int metaDataKeyLength = BitConverter.ToInt32(data, 8);
                         if (metaDataKeyLength < 0 || metaDataKeyLength > data.Length - 12) { break; } // A length that the packet can't hold.
@@ -277,7 +277,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 039:
+                case PacketTypes.PingCheckRequest:
                     {
                         string[] messages = { "The Connection is stable!", "Everything is okay!", "You're still connected!" };
                         Random rnd = new Random();
@@ -289,19 +289,19 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 040:
+                case PacketTypes.GetDayEpochRequest:
                     {
                         ClientMessenger.SendDayEpoch(clientID, DayNightClock.GetEpoch());
                         break;
                     }
 
-                case 042:
+                case PacketTypes.GetSeasonEpochRequest:
                     {
                         ClientMessenger.SendSeasonEpoch(clientID, SeasonClock.GetEpoch());
                         break;
                     }
 
-                case 044:
+                case PacketTypes.CreatureControlRequest:
                     {
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
                         Modules.Creature.Core.UpdateControllingPlayer(uniqueID, UserCache.GetClientUsernameCache(clientID));
@@ -310,7 +310,7 @@ namespace MigblockServer.MainServer
 
                     }
 
-                case 046:
+                case PacketTypes.SpawnCreatureRequest:
                     {
                         int creatureID = BitConverter.ToInt32(data, 8);
                         float x = BitConverter.ToSingle(data, 12);
@@ -322,7 +322,7 @@ namespace MigblockServer.MainServer
 
                     }
 
-                case 052:
+                case PacketTypes.InteractWithCreatureRequest:
                     {
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
                         int interaction = BitConverter.ToInt32(data, 16);
@@ -332,7 +332,7 @@ namespace MigblockServer.MainServer
 
                     }
 
-                case 050:
+                case PacketTypes.DamageCreatureRequest:
                     {
                         UInt64 uniqueID = BitConverter.ToUInt64(data, 8);
                         int dmg = BitConverter.ToInt32(data, 16);
@@ -342,7 +342,7 @@ namespace MigblockServer.MainServer
 
                     }
 
-                case 054:
+                case PacketTypes.CreateFloatingItemRequest:
                     {
                         int creationID = BitConverter.ToInt32(data, 8);
                         byte[] itemData = new byte[data.Length - 12];
@@ -352,7 +352,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 056:
+                case PacketTypes.DestroyFloatingItemRequest:
                     {
                         int destroyID = BitConverter.ToInt32(data, 8);
 
@@ -360,7 +360,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 058:
+                case PacketTypes.ObscureChestContentsRequest:
                     {
                         byte[] chestPosBytes = new byte[data.Length - 8];
                         Buffer.BlockCopy(data, 8, chestPosBytes, 0, chestPosBytes.Length);
@@ -380,7 +380,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 059:
+                case PacketTypes.ObscureChestContentsSetRequest:
                     {
                         int posStringLength = BitConverter.ToInt32(data, 8);
                         if (posStringLength < 0 || posStringLength > data.Length - 12) { break; } // A length that the packet can't hold.
@@ -398,7 +398,7 @@ namespace MigblockServer.MainServer
                     break;
                     }
 
-                case 060:
+                case PacketTypes.WarphengeInfoRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);
@@ -412,7 +412,7 @@ namespace MigblockServer.MainServer
                         break;
                     }
 
-                case 062:
+                case PacketTypes.WarphengeInfoWriteRequest:
                     {
                         int x = BitConverter.ToInt32(data, 8);
                         int y = BitConverter.ToInt32(data, 12);

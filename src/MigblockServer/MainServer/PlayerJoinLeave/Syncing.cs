@@ -5,7 +5,7 @@ namespace MigblockServer.MainServer.PlayerJoinLeave
     {
         public static void SendPlayerJoin(int id, string username)
         {
-            byte[] actionBytes = BitConverter.GetBytes(7);
+            byte[] actionBytes = BitConverter.GetBytes(PacketTypes.PlayerJoinResponse);
             byte[] idBytes = BitConverter.GetBytes(id);
 
             byte[] usernameBytes = System.Text.Encoding.ASCII.GetBytes(username);
@@ -38,7 +38,7 @@ namespace MigblockServer.MainServer.PlayerJoinLeave
 
         public static void SendPlayerLeave(int id)
         {
-            byte[] actionBytes = BitConverter.GetBytes(8);
+            byte[] actionBytes = BitConverter.GetBytes(PacketTypes.PlayerLeaveResponse);
             byte[] idBytes = BitConverter.GetBytes(id);
 
             byte[] result = new byte[8];
@@ -69,7 +69,7 @@ namespace MigblockServer.MainServer.PlayerJoinLeave
             {
                 if (clientID != id)
                 {
-                    byte[] actionBytes = BitConverter.GetBytes(7);
+                    byte[] actionBytes = BitConverter.GetBytes(PacketTypes.PlayerJoinResponse);
                     byte[] idBytes = BitConverter.GetBytes(id);
 
                     byte[] usernameBytes = System.Text.Encoding.ASCII.GetBytes(UserCache.GetClientUsernameCache(id));

@@ -56,7 +56,7 @@ namespace MigblockServer.Modules.Entity.Corpse
                             if (!viewCache[clientID].Contains(point))
                             {
                                 viewCache[clientID].Add(point);
-                                Entity.Manager.CreateEntity(clientID, 0, MigblockServer.MainServer.Corpse.Serialization.ReadCorpse(key));
+                                Entity.Manager.CreateEntity(clientID, EntityTypes.Corpse, MigblockServer.MainServer.Corpse.Serialization.ReadCorpse(key));
                             }
                         }
                         else if(viewCache[clientID].Contains(point))
