@@ -41,7 +41,7 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             if(File.Exists(GlobalRuntimeValues.WorldName+"/data/crops.data"))
             {
-                simCache = (List<CropCell>)USerialization.Deserialize<List<CropCell>>(File.ReadAllBytes(GlobalRuntimeValues.WorldName+"/data/crops.data"));
+                simCache = USerialization.Deserialize<List<CropCell>>(File.ReadAllBytes(GlobalRuntimeValues.WorldName+"/data/crops.data"));
             }
             else
             {

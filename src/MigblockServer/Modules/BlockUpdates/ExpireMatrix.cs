@@ -38,7 +38,7 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             if(File.Exists(GlobalRuntimeValues.WorldName+"/data/expirations.data"))
             {
-                simCache = (List<ExpiryNode>)USerialization.Deserialize<List<ExpiryNode>>(File.ReadAllBytes(GlobalRuntimeValues.WorldName+"/data/expirations.data"));
+                simCache = USerialization.Deserialize<List<ExpiryNode>>(File.ReadAllBytes(GlobalRuntimeValues.WorldName+"/data/expirations.data"));
             }
             else
             {

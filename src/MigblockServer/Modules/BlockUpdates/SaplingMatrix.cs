@@ -34,7 +34,7 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             if (System.IO.File.Exists(GlobalRuntimeValues.WorldName + "/data/saplings.data"))
             {
-                simCache = (List<Vector3Int>)UltimateSerializer.USerialization.Deserialize<List<Vector3Int>>(System.IO.File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/saplings.data"));
+                simCache = UltimateSerializer.USerialization.Deserialize<List<Vector3Int>>(System.IO.File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/saplings.data"));
             }
             else
             {

@@ -77,10 +77,10 @@ namespace MigblockServer.Modules.Creature
 
         public CreatureData(byte[] data)
         {
-            type = (int)BitConverter.ToInt32(data, 0 * sizeof(int));
-            x = (float)BitConverter.ToSingle(data, 1 * sizeof(int));
-            y = (float)BitConverter.ToSingle(data, 2 * sizeof(int));
-            z = (float)BitConverter.ToSingle(data, 3 * sizeof(int));
+            type = BitConverter.ToInt32(data, 0 * sizeof(int));
+            x = BitConverter.ToSingle(data, 1 * sizeof(int));
+            y = BitConverter.ToSingle(data, 2 * sizeof(int));
+            z = BitConverter.ToSingle(data, 3 * sizeof(int));
 
             if(data.Length != (4 * sizeof(int)))
             {

@@ -135,7 +135,7 @@ namespace MigblockServer.Modules.Creature
             if(File.Exists(savePath))
             {
                 // Replaces the whole in-memory list with the saved one.
-                syncList = (Dictionary<ulong,Vector3Int>)USerialization.Deserialize<Dictionary<ulong,Vector3Int>>(File.ReadAllBytes(savePath));
+                syncList = USerialization.Deserialize<Dictionary<ulong,Vector3Int>>(File.ReadAllBytes(savePath));
             }
             else
             {

@@ -23,7 +23,6 @@ namespace MigblockServer.Modules.Warphenge
             if (File.Exists(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"))
             {
                 hengeList =
-                    (Dictionary<Vector3Int, WarphengeData>)
                     UltimateSerializer.USerialization.Deserialize<Dictionary<Vector3Int, WarphengeData>>(
                     File.ReadAllBytes(GlobalRuntimeValues.WorldName + "/data/warphengebank.data"));
             }
@@ -96,9 +95,7 @@ namespace MigblockServer.Modules.Warphenge
                     return newHenge;
                 }
 
-                WarphengeData hengeCopy = hengeList[key];
-
-                return hengeCopy;
+                return hengeList[key];
             }
             finally
             {
@@ -122,9 +119,7 @@ namespace MigblockServer.Modules.Warphenge
                     }
                 }
 
-                WarphengeData[] returnedList = matchedNetwork.ToArray();
-
-                return returnedList;
+                return matchedNetwork.ToArray();
             }
             finally
             {

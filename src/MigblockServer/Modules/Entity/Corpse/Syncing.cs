@@ -118,7 +118,7 @@ namespace MigblockServer.Modules.Entity.Corpse
             string t = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
             if(File.Exists(t))
             {
-                syncList = (Dictionary<string, Vector3Int>)USerialization.Deserialize<Dictionary<string, Vector3Int>>(File.ReadAllBytes(t));
+                syncList = USerialization.Deserialize<Dictionary<string, Vector3Int>>(File.ReadAllBytes(t));
                 return;
             }
 
