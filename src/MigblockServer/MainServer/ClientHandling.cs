@@ -52,7 +52,7 @@ namespace MigblockServer.MainServer
 
             // 0 = getpacket
             // 1 = dataArrive
-            int stageA = 0;
+            int stage = 0;
             int targetBuf = 0;
 
             List<byte> messageBuffer = new List<byte>();
@@ -70,18 +70,18 @@ namespace MigblockServer.MainServer
 
                     if (rec == 0) { break; }
 
-                    switch (stageA)
+                    switch (stage)
                     {
                         case 0:
                             if (messageBuffer.Count >= 4)
                             {
-                                byte[] pl = new byte[4];
+                                byte[] lengthBytes = new byte[4];
 
-                                Buffer.BlockCopy(messageBuffer.ToArray(), 0, pl, 0, 4);
+                                Buffer.BlockCopy(messageBuffer.ToArray(), 0, lengthBytes, 0, 4);
 
-                                targetBuf = BitConverter.ToInt32(pl, 0) + 4; // this num doesn't contain the 4 bytes passed!
+                                targetBuf = BitConverter.ToInt32(lengthBytes, 0) + 4; // this num doesn't contain the 4 bytes passed!
 
-                                stageA = 1;
+                                stage = 1;
                             }
                             break;
                         case 1:
@@ -93,7 +93,7 @@ namespace MigblockServer.MainServer
 
                                 messageBuffer.Clear();
 
-                                stageA = 0;
+                                stage = 0;
                             }
                             break;
                     }
@@ -127,11 +127,11 @@ namespace MigblockServer.MainServer
         {
             int clientID = UserCache.GetNewClientID();
 
-            byte[] username_b = ReadSizedBlock(client.GetStream());
+            byte[] credentials_b = ReadSizedBlock(client.GetStream());
 
-            byte[] createok_b = username_b == null ? null : ReadSizedBlock(client.GetStream());
+            byte[] looks_b = credentials_b == null ? null : ReadSizedBlock(client.GetStream());
 
-            if (username_b == null || createok_b == null)
+            if (credentials_b == null || looks_b == null)
             {
                 UserCache.SetClientOffline(clientID);
 
@@ -140,7 +140,7 @@ namespace MigblockServer.MainServer
                 return;
             }
 
-            string[] cred = Encoding.ASCII.GetString(username_b).Split('%');
+            string[] cred = Encoding.ASCII.GetString(credentials_b).Split('%');
 
             if (cred.Length < 3 || !Accounting.CheckCredentials(cred[0], cred[1]))
             {
@@ -185,7 +185,7 @@ namespace MigblockServer.MainServer
 
             UserCache.SetClientUsernameCache(clientID, cred[0]);
 
-            UserCache.SetPlayerLooks(clientID, createok_b);
+            UserCache.SetPlayerLooks(clientID, looks_b);
 
             UserCache.SetClientAddress(clientID, ((IPEndPoint)client.Client.RemoteEndPoint).Address);
 

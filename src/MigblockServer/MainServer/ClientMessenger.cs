@@ -27,9 +27,9 @@ namespace MigblockServer.MainServer
 
             byte[] messageBytes = Encoding.ASCII.GetBytes(chatMessage);
 
-            for (int i1 = 0; i1 < chatMessage.Length; i1++)
+            for (int i = 0; i < chatMessage.Length; i++)
             {
-                buffer[i1 + 4] = messageBytes[i1];
+                buffer[i + 4] = messageBytes[i];
             }
 
             UserCache.AddToSendQueue(targetClientID, buffer);
@@ -159,18 +159,18 @@ namespace MigblockServer.MainServer
 
             byte[] type = BitConverter.GetBytes(PacketTypes.DestroyEntityResponse);
 
-            byte[] et = Encoding.ASCII.GetBytes(entityKey);
+            byte[] keyBytes = Encoding.ASCII.GetBytes(entityKey);
 
-            byte[] buffer = new byte[et.Length + 4];
+            byte[] buffer = new byte[keyBytes.Length + 4];
 
             for (int i = 0; i < 4; i++)
             {
                 buffer[i] = type[i];
             }
 
-            for (int i = 0; i < et.Length; i++)
+            for (int i = 0; i < keyBytes.Length; i++)
             {
-                buffer[i + 4] = et[i];
+                buffer[i + 4] = keyBytes[i];
             }
 
             UserCache.AddToSendQueue(targetClientID, buffer);
@@ -231,14 +231,14 @@ namespace MigblockServer.MainServer
             if (!UserCache.ClientIsOnline(targetClientID)) { return; }
 
             byte[] type = BitConverter.GetBytes(PacketTypes.TakeDamageResponse);
-            byte[] d = BitConverter.GetBytes(damageToDeal);
+            byte[] damage = BitConverter.GetBytes(damageToDeal);
 
             byte[] buffer = new byte[8];
 
             for (int i = 0; i < 4; i++)
             {
                 buffer[i] = type[i];
-                buffer[i + 4] = d[i];
+                buffer[i + 4] = damage[i];
             }
 
             UserCache.AddToSendQueue(targetClientID, buffer);
@@ -470,7 +470,7 @@ namespace MigblockServer.MainServer
 
             byte[] type = BitConverter.GetBytes(PacketTypes.DamageCreatureResponse);
             byte[] id = BitConverter.GetBytes(creatureID);
-            byte[] c = BitConverter.GetBytes(damageAmount);
+            byte[] damage = BitConverter.GetBytes(damageAmount);
 
             byte[] buffer = new byte[16];
 
@@ -486,7 +486,7 @@ namespace MigblockServer.MainServer
 
             for (int i = 0; i < 4; i++)
             {
-                buffer[i + 12] = c[i];
+                buffer[i + 12] = damage[i];
             }
 
             UserCache.AddToSendQueue(targetClientID, buffer);
@@ -541,11 +541,11 @@ namespace MigblockServer.MainServer
 
             byte[] buffer = new byte[data.Length + 4];
 
-            var d = BitConverter.GetBytes(PacketTypes.WarphengeInfoResponse);
+            byte[] type = BitConverter.GetBytes(PacketTypes.WarphengeInfoResponse);
 
             for (int i = 0; i < 4; i++)
             {
-                buffer[i] = d[i];
+                buffer[i] = type[i];
             }
 
             for (int i = 0; i < data.Length; i++)

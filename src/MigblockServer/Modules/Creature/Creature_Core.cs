@@ -49,17 +49,17 @@ namespace MigblockServer.Modules.Creature
 
         public static void InteractWithCreature(ulong creatureID, int interactingClientID)
         {
-            foreach(int t in UserCache.GetOnlineClientIDs())
+            foreach(int clientID in UserCache.GetOnlineClientIDs())
             {
-                ClientMessenger.InteractCallRelay(t, creatureID, interactingClientID);
+                ClientMessenger.InteractCallRelay(clientID, creatureID, interactingClientID);
             }
         }
 
         public static void DamageCreature(ulong creatureID, int damageAmount)
         {
-            foreach(int t in UserCache.GetOnlineClientIDs())
+            foreach(int clientID in UserCache.GetOnlineClientIDs())
             {
-                ClientMessenger.AttackCallRelay(t, creatureID, damageAmount);
+                ClientMessenger.AttackCallRelay(clientID, creatureID, damageAmount);
             }
         }
     }
@@ -91,23 +91,23 @@ namespace MigblockServer.Modules.Creature
 
         public byte[] GetData()
         {
-            byte[] b_Serv = new byte[((4 * sizeof(int)) + meta_data.Length)];
-            byte[] t = BitConverter.GetBytes(type);
+            byte[] result = new byte[((4 * sizeof(int)) + meta_data.Length)];
+            byte[] typeBytes = BitConverter.GetBytes(type);
             byte[] x = BitConverter.GetBytes(this.x);
             byte[] y = BitConverter.GetBytes(this.y);
             byte[] z = BitConverter.GetBytes(this.z);
             for (int i = 0; i < 4; i++)
             {
-                b_Serv[i] = t[i];
-                b_Serv[i + 4] = x[i];
-                b_Serv[i + 8] = y[i];
-                b_Serv[i + 12] = z[i];
+                result[i] = typeBytes[i];
+                result[i + 4] = x[i];
+                result[i + 8] = y[i];
+                result[i + 12] = z[i];
             }
             for (int i = 0; i < meta_data.Length; i++)
             {
-                b_Serv[i + (4 * sizeof(int))] = meta_data[i];
+                result[i + (4 * sizeof(int))] = meta_data[i];
             }
-            return b_Serv;
+            return result;
         }
     }
 

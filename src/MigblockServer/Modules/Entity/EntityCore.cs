@@ -52,7 +52,7 @@ namespace MigblockServer.Modules.Entity
             }
         }
 
-        public static void CreateEntity(string entityKey, int clientID)
+        public static void DestroyEntity(string entityKey, int clientID)
         {
             foreach (int currentClientID in UserCache.GetOnlineClientIDs())
             {

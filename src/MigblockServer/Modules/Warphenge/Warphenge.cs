@@ -132,18 +132,18 @@ namespace MigblockServer.Modules.Warphenge
         {
             WarphengeData inQuestion = Get(new Vector3Int(x, y, z));
 
-            WarphengeData[] radius = Get(inQuestion.network);
+            WarphengeData[] networkHenges = Get(inQuestion.network);
 
             List<byte> sendingData = new List<byte>();
 
-            foreach (WarphengeData data in radius)
+            foreach (WarphengeData data in networkHenges)
             {
-                byte[] infoOf = data.Get();
-                foreach (byte b in BitConverter.GetBytes((ushort)infoOf.Length))
+                byte[] hengeBytes = data.Get();
+                foreach (byte b in BitConverter.GetBytes((ushort)hengeBytes.Length))
                 {
                     sendingData.Add(b);
                 }
-                foreach (byte b in infoOf)
+                foreach (byte b in hengeBytes)
                 {
                     sendingData.Add(b);
                 }
@@ -179,28 +179,28 @@ namespace MigblockServer.Modules.Warphenge
             pos.y = BitConverter.ToInt32(data, 4);
             pos.z = BitConverter.ToInt32(data, 8);
 
-            byte[] t_Strb1 = new byte[BitConverter.ToUInt16(data, 12)]; // Comments are sent with 2 byte names
-            Buffer.BlockCopy(data, 14, t_Strb1, 0, t_Strb1.Length);
-            comment = Encoding.ASCII.GetString(t_Strb1);
+            byte[] commentBytes = new byte[BitConverter.ToUInt16(data, 12)]; // Each text is sent after its 2 byte length
+            Buffer.BlockCopy(data, 14, commentBytes, 0, commentBytes.Length);
+            comment = Encoding.ASCII.GetString(commentBytes);
 
-            byte[] t_Strb2 = new byte[BitConverter.ToUInt16(data, 14 + t_Strb1.Length)];
-            Buffer.BlockCopy(data, 16 + t_Strb1.Length, t_Strb2, 0, t_Strb2.Length);
-            network = Encoding.ASCII.GetString(t_Strb2);
+            byte[] networkBytes = new byte[BitConverter.ToUInt16(data, 14 + commentBytes.Length)];
+            Buffer.BlockCopy(data, 16 + commentBytes.Length, networkBytes, 0, networkBytes.Length);
+            network = Encoding.ASCII.GetString(networkBytes);
         }
 
         public byte[] Get()
         {
-            byte[] t_CommentArr = Encoding.ASCII.GetBytes(comment);
-            byte[] t_NetworkArr = Encoding.ASCII.GetBytes(network);
+            byte[] commentBytes = Encoding.ASCII.GetBytes(comment);
+            byte[] networkBytes = Encoding.ASCII.GetBytes(network);
 
-            byte[] result = new byte[(4 * 4) + t_CommentArr.Length + t_NetworkArr.Length];
+            byte[] result = new byte[(4 * 4) + commentBytes.Length + networkBytes.Length];
             Buffer.BlockCopy(BitConverter.GetBytes(pos.x), 0, result, 0, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(pos.y), 0, result, 4, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(pos.z), 0, result, 8, 4);
-            Buffer.BlockCopy(BitConverter.GetBytes((ushort)t_CommentArr.Length), 0, result, 12, 2);
-            Buffer.BlockCopy(t_CommentArr, 0, result, 12 + 2, t_CommentArr.Length);
-            Buffer.BlockCopy(BitConverter.GetBytes((ushort)t_NetworkArr.Length), 0, result, 12 + 2 + t_CommentArr.Length, 2);
-            Buffer.BlockCopy(t_NetworkArr, 0, result, 12 + 4 + t_CommentArr.Length, t_NetworkArr.Length);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)commentBytes.Length), 0, result, 12, 2);
+            Buffer.BlockCopy(commentBytes, 0, result, 12 + 2, commentBytes.Length);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)networkBytes.Length), 0, result, 12 + 2 + commentBytes.Length, 2);
+            Buffer.BlockCopy(networkBytes, 0, result, 12 + 4 + commentBytes.Length, networkBytes.Length);
 
             return result;
         }

@@ -115,10 +115,10 @@ namespace MigblockServer.Modules.Entity.Corpse
 
         private static void LoadList()
         {
-            string t = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
-            if(File.Exists(t))
+            string path = $"{GlobalRuntimeValues.WorldName}/data/corpseList.dat";
+            if(File.Exists(path))
             {
-                syncList = USerialization.Deserialize<Dictionary<string, Vector3Int>>(File.ReadAllBytes(t));
+                syncList = USerialization.Deserialize<Dictionary<string, Vector3Int>>(File.ReadAllBytes(path));
                 return;
             }
 
