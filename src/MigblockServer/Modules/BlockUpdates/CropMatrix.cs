@@ -155,7 +155,7 @@ namespace MigblockServer.Modules.BlockUpdates
                 {
                     // A cell standing on ground it cannot use has its block set to id 704 and is
                     // dropped from the queue.
-                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(cell.pos.x,cell.pos.y,cell.pos.z,704);
+                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(cell.pos.x,cell.pos.y,cell.pos.z,BlockID.DeadPlant);
                     continue;
                 }
                 // A cropRate of 0 or less means the timers never reach 0.
@@ -199,63 +199,63 @@ namespace MigblockServer.Modules.BlockUpdates
             {
                 default: return(false);
 
-                case 705: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,706); return(true);
+                case BlockID.Crop_Wheat_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Wheat_Stage_1); return(true);
 
-                case 706: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,707); return(true);
+                case BlockID.Crop_Wheat_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Wheat_Stage_2); return(true);
 
-                case 707: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,708); return(true);
+                case BlockID.Crop_Wheat_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Wheat_Stage_3); return(true);
 
-                case 708: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,709); return(true);
+                case BlockID.Crop_Wheat_Stage_3: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Wheat_Stage_4); return(true);
 
-                case 709: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,710); return(false);
+                case BlockID.Crop_Wheat_Stage_4: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Wheat_Stage_5); return(false);
 
-                case 711: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,712); return(true);
+                case BlockID.Crop_Corn_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Corn_Stage_1); return(true);
 
-                case 712: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,714); return(true);
+                case BlockID.Crop_Corn_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Corn_Stage_2); return(true);
 
-                case 714: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,715); return(true);
+                case BlockID.Crop_Corn_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Corn_Stage_3); return(true);
 
-                case 715: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,716); return(true);
+                case BlockID.Crop_Corn_Stage_3: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Corn_Stage_4); return(true);
 
-                case 716: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,717); return(false);
+                case BlockID.Crop_Corn_Stage_4: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Corn_Stage_5); return(false);
 
-                case 718: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,719); return(true);
+                case BlockID.Crop_Spud_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Spud_Stage_1); return(true);
 
-                case 719: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,720); return(true);
+                case BlockID.Crop_Spud_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Spud_Stage_2); return(true);
 
-                case 720: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,721); return(true);
+                case BlockID.Crop_Spud_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Spud_Stage_3); return(true);
 
-                case 721: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,722); return(true);
+                case BlockID.Crop_Spud_Stage_3: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Spud_Stage_4); return(true);
 
-                case 722: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,723); return(false);
+                case BlockID.Crop_Spud_Stage_4: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Spud_Stage_5); return(false);
 
-                case 724: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,725); return(true);
+                case BlockID.Crop_Carrot_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Carrot_Stage_1); return(true);
 
-                case 725: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,726); return(true);
+                case BlockID.Crop_Carrot_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Carrot_Stage_2); return(true);
 
-                case 726: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,727); return(true);
+                case BlockID.Crop_Carrot_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Carrot_Stage_3); return(true);
 
-                case 727: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,728); return(false);
+                case BlockID.Crop_Carrot_Stage_3: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Carrot_Stage_4); return(false);
 
-                case 729: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,730); return(true);
+                case BlockID.Crop_Grape_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grape_Stage_1); return(true);
 
-                case 730: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,731); return(true);
+                case BlockID.Crop_Grape_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grape_Stage_2); return(true);
 
-                case 731: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,732); return(true);
+                case BlockID.Crop_Grape_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grape_Stage_3); return(true);
 
-                case 732: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,733); return(false);
+                case BlockID.Crop_Grape_Stage_3: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grape_Stage_4); return(false);
 
-                case 734: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,735); return(true);
+                case BlockID.Crop_Grumroom_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grumroom_Stage_1); return(true);
 
-                case 735: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,736); return(true);
+                case BlockID.Crop_Grumroom_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grumroom_Stage_2); return(true);
 
-                case 736: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,737); return(false);
+                case BlockID.Crop_Grumroom_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Grumroom_Stage_3); return(false);
 
-                case 738: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,739); return(true);
+                case BlockID.Crop_Plumphelmet_Stage_0: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Plumphelmet_Stage_1); return(true);
 
-                case 739: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,740); return(true);
+                case BlockID.Crop_Plumphelmet_Stage_1: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Plumphelmet_Stage_2); return(true);
 
-                case 740: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,741); return(false);
+                case BlockID.Crop_Plumphelmet_Stage_2: MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x,y,z,BlockID.Crop_Plumphelmet_Stage_3); return(false);
             }
         }
 
@@ -269,48 +269,48 @@ namespace MigblockServer.Modules.BlockUpdates
             {
                 default: return(false);
                 
-                case 705: return(true);
-                case 706: return(true);
-                case 707: return(true);
-                case 708: return(true);
-                case 709: return(true);
-                case 710: return(true);
-                case 711: return(true);
-                case 712: return(true);
+                case BlockID.Crop_Wheat_Stage_0: return(true);
+                case BlockID.Crop_Wheat_Stage_1: return(true);
+                case BlockID.Crop_Wheat_Stage_2: return(true);
+                case BlockID.Crop_Wheat_Stage_3: return(true);
+                case BlockID.Crop_Wheat_Stage_4: return(true);
+                case BlockID.Crop_Wheat_Stage_5: return(true);
+                case BlockID.Crop_Corn_Stage_0: return(true);
+                case BlockID.Crop_Corn_Stage_1: return(true);
 
-                case 714: return(true);
-                case 715: return(true);
-                case 716: return(true);
-                case 717: return(true);
+                case BlockID.Crop_Corn_Stage_2: return(true);
+                case BlockID.Crop_Corn_Stage_3: return(true);
+                case BlockID.Crop_Corn_Stage_4: return(true);
+                case BlockID.Crop_Corn_Stage_5: return(true);
 
-                case 718: return(true);
-                case 719: return(true);
-                case 720: return(true);
-                case 721: return(true);
-                case 722: return(true);
-                case 723: return(true);
+                case BlockID.Crop_Spud_Stage_0: return(true);
+                case BlockID.Crop_Spud_Stage_1: return(true);
+                case BlockID.Crop_Spud_Stage_2: return(true);
+                case BlockID.Crop_Spud_Stage_3: return(true);
+                case BlockID.Crop_Spud_Stage_4: return(true);
+                case BlockID.Crop_Spud_Stage_5: return(true);
 
-                case 724: return(true);
-                case 725: return(true);
-                case 726: return(true);
-                case 727: return(true);
-                case 728: return(true);
+                case BlockID.Crop_Carrot_Stage_0: return(true);
+                case BlockID.Crop_Carrot_Stage_1: return(true);
+                case BlockID.Crop_Carrot_Stage_2: return(true);
+                case BlockID.Crop_Carrot_Stage_3: return(true);
+                case BlockID.Crop_Carrot_Stage_4: return(true);
 
-                case 729: return(true);
-                case 730: return(true);
-                case 731: return(true);
-                case 732: return(true);
-                case 733: return(true);
+                case BlockID.Crop_Grape_Stage_0: return(true);
+                case BlockID.Crop_Grape_Stage_1: return(true);
+                case BlockID.Crop_Grape_Stage_2: return(true);
+                case BlockID.Crop_Grape_Stage_3: return(true);
+                case BlockID.Crop_Grape_Stage_4: return(true);
 
-                case 734: return(true);
-                case 735: return(true);
-                case 736: return(true);
-                case 737: return(true);
+                case BlockID.Crop_Grumroom_Stage_0: return(true);
+                case BlockID.Crop_Grumroom_Stage_1: return(true);
+                case BlockID.Crop_Grumroom_Stage_2: return(true);
+                case BlockID.Crop_Grumroom_Stage_3: return(true);
 
-                case 738: return(true);
-                case 739: return(true);
-                case 740: return(true);
-                case 741: return(true);
+                case BlockID.Crop_Plumphelmet_Stage_0: return(true);
+                case BlockID.Crop_Plumphelmet_Stage_1: return(true);
+                case BlockID.Crop_Plumphelmet_Stage_2: return(true);
+                case BlockID.Crop_Plumphelmet_Stage_3: return(true);
             }
         }
 
@@ -332,48 +332,48 @@ namespace MigblockServer.Modules.BlockUpdates
             {
                 default: return(false);
                 
-                case 705: return(groundId==742);
-                case 706: return(groundId==742);
-                case 707: return(groundId==742);
-                case 708: return(groundId==742);
-                case 709: return(groundId==742);
-                case 710: return(groundId==742);
-                case 711: return(groundId==742);
-                case 712: return(groundId==742);
+                case BlockID.Crop_Wheat_Stage_0: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Wheat_Stage_1: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Wheat_Stage_2: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Wheat_Stage_3: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Wheat_Stage_4: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Wheat_Stage_5: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Corn_Stage_0: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Corn_Stage_1: return(groundId==BlockID.FarmLand);
 
-                case 714: return(groundId==742);
-                case 715: return(groundId==742);
-                case 716: return(groundId==742);
-                case 717: return(groundId==742);
+                case BlockID.Crop_Corn_Stage_2: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Corn_Stage_3: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Corn_Stage_4: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Corn_Stage_5: return(groundId==BlockID.FarmLand);
 
-                case 718: return(groundId==742);
-                case 719: return(groundId==742);
-                case 720: return(groundId==742);
-                case 721: return(groundId==742);
-                case 722: return(groundId==742);
-                case 723: return(groundId==742);
+                case BlockID.Crop_Spud_Stage_0: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Spud_Stage_1: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Spud_Stage_2: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Spud_Stage_3: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Spud_Stage_4: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Spud_Stage_5: return(groundId==BlockID.FarmLand);
 
-                case 724: return(groundId==742);
-                case 725: return(groundId==742);
-                case 726: return(groundId==742);
-                case 727: return(groundId==742);
-                case 728: return(groundId==742);
+                case BlockID.Crop_Carrot_Stage_0: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Carrot_Stage_1: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Carrot_Stage_2: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Carrot_Stage_3: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Carrot_Stage_4: return(groundId==BlockID.FarmLand);
 
-                case 729: return(groundId==742);
-                case 730: return(groundId==742);
-                case 731: return(groundId==742);
-                case 732: return(groundId==742);
-                case 733: return(groundId==742);
+                case BlockID.Crop_Grape_Stage_0: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Grape_Stage_1: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Grape_Stage_2: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Grape_Stage_3: return(groundId==BlockID.FarmLand);
+                case BlockID.Crop_Grape_Stage_4: return(groundId==BlockID.FarmLand);
 
-                case 734: return(groundId==744);
-                case 735: return(groundId==744);
-                case 736: return(groundId==744);
-                case 737: return(groundId==744);
+                case BlockID.Crop_Grumroom_Stage_0: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Grumroom_Stage_1: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Grumroom_Stage_2: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Grumroom_Stage_3: return(groundId==BlockID.Gravel);
 
-                case 738: return(groundId==744);
-                case 739: return(groundId==744);
-                case 740: return(groundId==744);
-                case 741: return(groundId==744);
+                case BlockID.Crop_Plumphelmet_Stage_0: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Plumphelmet_Stage_1: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Plumphelmet_Stage_2: return(groundId==BlockID.Gravel);
+                case BlockID.Crop_Plumphelmet_Stage_3: return(groundId==BlockID.Gravel);
             }
         }
     }

@@ -140,7 +140,7 @@ namespace MigblockServer.Modules.BlockUpdates
                 {
                     // The block id is not checked here, so whatever stands at the position is set
                     // to 0 once the timer runs out.
-                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(cell.pos.x,cell.pos.y,cell.pos.z,0);
+                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(cell.pos.x,cell.pos.y,cell.pos.z,BlockID.Air);
                 }
                 else
                 {

@@ -70,7 +70,7 @@ namespace MigblockServer.Modules.BlockUpdates
                                                 // The case 3 section cannot fall through to case 61.
                                                 // Every branch of the inner switch ends in continue,
                                                 // which moves on to the next z.
-                                                case (ushort)3:
+                                                case BlockID.STDGrass:
                                                     int worldGrassX = chunk.position.x + x;
                                                     int worldGrassY = chunk.position.y + y;
                                                     int worldGrassZ = chunk.position.z + z;
@@ -100,7 +100,7 @@ namespace MigblockServer.Modules.BlockUpdates
                                                                 // the enclosing loop, not the next case.
                                                                 continue;
                                                             }
-                                                            MainServer.BlockEditing.Updates.SendBlockToggle(worldGrassX, worldGrassY, worldGrassZ, (ushort)2);
+                                                            MainServer.BlockEditing.Updates.SendBlockToggle(worldGrassX, worldGrassY, worldGrassZ, BlockID.STDDirt);
                                                             continue;
                                                         // Cases 1 to 8 reach the eight horizontal neighbours
                                                         // one level lower. Cases 9 to 16 reach the same
@@ -189,7 +189,7 @@ namespace MigblockServer.Modules.BlockUpdates
                                                 // SpreadEnchantedGrass. That method never calls
                                                 // GrowPlants, so enchanted grass does not grow
                                                 // plants.
-                                                case (ushort)61:
+                                                case BlockID.EnchGrass:
                                                     int worldEnchantedGrassX = chunk.position.x + x;
                                                     int worldEnchantedGrassY = chunk.position.y + y;
                                                     int worldEnchantedGrassZ = chunk.position.z + z;
@@ -209,7 +209,7 @@ namespace MigblockServer.Modules.BlockUpdates
                                                             }
                                                             // Turns this block into 60 under the same
                                                             // above-block rule used for id 3.
-                                                            MainServer.BlockEditing.Updates.SendBlockToggle(worldEnchantedGrassX, worldEnchantedGrassY, worldEnchantedGrassZ, (ushort)60);
+                                                            MainServer.BlockEditing.Updates.SendBlockToggle(worldEnchantedGrassX, worldEnchantedGrassY, worldEnchantedGrassZ, BlockID.EnchDirt);
                                                             continue;
                                                         case 1:
                                                             // Same neighbour offsets as cases 1 to 24 for id 3:
@@ -328,8 +328,8 @@ namespace MigblockServer.Modules.BlockUpdates
             if (!Helix.IdKillsGrass(ChunkManager.GetWorldValue(x, y + 1, z, false))) { return; }
             // Only id 2 can be converted. Any other id at the target, including 3 itself, leaves
             // it as it is.
-            if (ChunkManager.GetWorldValue(x, y, z, false) != 2) { return; }
-            MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)3);
+            if (ChunkManager.GetWorldValue(x, y, z, false) != BlockID.STDDirt) { return; }
+            MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.STDGrass);
             // Plants are only tried on a block that has just been converted, and they are placed
             // one block above it.
             GrowPlants(x, y + 1, z);
@@ -344,8 +344,8 @@ namespace MigblockServer.Modules.BlockUpdates
             //if there's nothing in the way above, becomes grassy
             if (!Helix.IdKillsGrass(ChunkManager.GetWorldValue(x, y + 1, z, false))) { return; }
             // Only id 60 is converted here. A 2 next to enchanted grass is not changed by it.
-            if (ChunkManager.GetWorldValue(x, y, z, false) != 60) { return; }
-            MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)61);
+            if (ChunkManager.GetWorldValue(x, y, z, false) != BlockID.EnchDirt) { return; }
+            MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.EnchGrass);
         }
 
         /// <summary>
@@ -354,26 +354,26 @@ namespace MigblockServer.Modules.BlockUpdates
         /// </summary>
         private static void GrowPlants(int x, int y, int z)
         {
-            if (ChunkManager.GetWorldValue(x, y, z, false) != 0 && ChunkManager.GetWorldValue(x, y, z, false) != 207) { return; }
+            if (ChunkManager.GetWorldValue(x, y, z, false) != BlockID.Air && ChunkManager.GetWorldValue(x, y, z, false) != BlockID.Blood) { return; }
 
             // Uses the static rng, not the per-pass Random from UpdateLoop. Each of the five plant
             // ids has a 1 in 128 chance, and the other 123 outcomes do nothing.
             switch (rng.Next(0, 128))
             {
                 case 0:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)699);
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Flower_Rose);
                     return;
                 case 1:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)703);
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Flower_Phalaenopsis);
                     return;
                 case 2:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)702);
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Flower_CGRose);
                     return;
                 case 3:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)701);
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Flower_Yellow);
                     return;
                 case 4:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)700);
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Flower_Godslove);
                     return;
                 default:
                     return;

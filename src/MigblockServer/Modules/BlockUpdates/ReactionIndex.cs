@@ -51,44 +51,44 @@ namespace MigblockServer.Modules.BlockUpdates
             // than one matrix by one call.
             switch(ChunkManager.GetWorldValue(x, y, z, true))
             {
-                case (ushort)6:
+                case BlockID.Water:
                     WaterSimulation.AddToSimulation(x, y, z);
                     return;
-                case (ushort)745:
+                case BlockID.Sapling_Banana:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)746:
+                case BlockID.Sapling_Lime:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)748:
+                case BlockID.Sapling_Lemon:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)747:
+                case BlockID.Sapling_Oringe:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)754:
+                case BlockID.Sapling_Apple:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)749:
+                case BlockID.Sapling_Redwood:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)750:
+                case BlockID.Sapling_Pine:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)751:
+                case BlockID.Sapling_Yew:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)752:
+                case BlockID.Sapling_Oak:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)753:
+                case BlockID.Sapling_Furnica:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
-                case (ushort)770:
+                case BlockID.CherrySapling:
                     SaplingMatrix.AddSaplingToSimulation(new Vector3Int(x, y, z));
                     return;
 
-                case (ushort)207:
+                case BlockID.Blood:
                     // Expiry is given a random value from 512 to 1023, because Next excludes its
                     // upper bound, so nodes registered together do not all expire at once. One
                     // generator serves them all: new ones made in the same tick share a seed.
@@ -107,29 +107,29 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             switch (ChunkManager.GetWorldValue(x, y, z, true))
             {
-                case (ushort)207:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Blood:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)699:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Flower_Rose:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)703:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Flower_Phalaenopsis:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)702:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Flower_CGRose:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)701:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Flower_Yellow:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)700:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.Flower_Godslove:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)71:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.EnchToadstool:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
-                case (ushort)704:
-                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                case BlockID.DeadPlant:
+                    MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                     return;
             }
         }
@@ -142,36 +142,36 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             switch (ChunkManager.GetWorldValue(x, y, z, true))
             {
-                case (ushort)699:
+                case BlockID.Flower_Rose:
                     // Both 3 and 2 count as valid ground, so a plant survives when the grass under
                     // it turns back into 2.
-                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != 3 && ChunkManager.GetWorldValue(x, y - 1, z, true) != 2)
+                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDGrass && ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDDirt)
                     {
-                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)704);
+                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.DeadPlant);
                     }
                     return;
-                case (ushort)700:
-                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != 3 && ChunkManager.GetWorldValue(x, y - 1, z, true) != 2)
+                case BlockID.Flower_Godslove:
+                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDGrass && ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDDirt)
                     {
-                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)704);
+                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.DeadPlant);
                     }
                     return;
-                case (ushort)701:
-                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != 3 && ChunkManager.GetWorldValue(x, y - 1, z, true) != 2)
+                case BlockID.Flower_Yellow:
+                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDGrass && ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDDirt)
                     {
-                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)704);
+                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.DeadPlant);
                     }
                     return;
-                case (ushort)702:
-                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != 3 && ChunkManager.GetWorldValue(x, y - 1, z, true) != 2)
+                case BlockID.Flower_CGRose:
+                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDGrass && ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDDirt)
                     {
-                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)704);
+                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.DeadPlant);
                     }
                     return;
-                case (ushort)703:
-                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != 3 && ChunkManager.GetWorldValue(x, y - 1, z, true) != 2)
+                case BlockID.Flower_Phalaenopsis:
+                    if (ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDGrass && ChunkManager.GetWorldValue(x, y - 1, z, true) != BlockID.STDDirt)
                     {
-                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, (ushort)704);
+                        MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.DeadPlant);
                     }
                     return;
             }

@@ -154,7 +154,7 @@ namespace MigblockServer.Modules.BlockUpdates
                 // is sent block id 704 and is dropped from tracking, so it is never checked again.
                 if (!GroundSuitable(MigblockServer.ChunkCache.ChunkManager.GetWorldValue(pos.x, pos.y - 1, pos.z, true)))
                 {
-                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockUpdate(pos.x, pos.y, pos.z, 704);
+                    MigblockServer.MainServer.BlockEditing.Updates.SendBlockUpdate(pos.x, pos.y, pos.z, BlockID.DeadPlant);
                     continue;
                 }
                 // About 1 chance in 820 per tick. With the counter counting 10, then every 9
@@ -188,10 +188,10 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             switch (groundId)
             {
-                case 2:
-                case 3:
-                case 60:
-                case 61:
+                case BlockID.STDDirt:
+                case BlockID.STDGrass:
+                case BlockID.EnchDirt:
+                case BlockID.EnchGrass:
                     return true;
                 default:
                     return false;
@@ -206,8 +206,8 @@ namespace MigblockServer.Modules.BlockUpdates
         private static void SetTreeBlock(int x, int y, int z, ushort id)
         {
             ushort id2 = MigblockServer.ChunkCache.ChunkManager.GetWorldValue(x, y, z, true);
-            if (!(id2 != 0 && id2 != 207 && id2 != 64 && id2 != 215 && id2 != 234 && id2 != 66
-                && id2 != 7))
+            if (!(id2 != BlockID.Air && id2 != BlockID.Blood && id2 != BlockID.FurnicaLeaves && id2 != BlockID.RedwoodLeaves && id2 != BlockID.OakLeaves && id2 != BlockID.PineLeaves
+                && id2 != BlockID.YewLeaves))
             {
                 MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, id);
             }
@@ -222,61 +222,61 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             ushort curBlock = MigblockServer.ChunkCache.ChunkManager.GetWorldValue(x, y, z, true);
             //These are custom tree sapling algorithms that pre-define the structure.
-            if (curBlock == 745)
+            if (curBlock == BlockID.Sapling_Banana)
             {
                 // The sapling cell is cleared first so it counts as empty when the trunk later
                 // passes through it.
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // Two crossing arms at heights 10 to 12, one along x and one along z, with 215
                 // blocks for leaves.
                 for (int i = 10; i < 13; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x + i2, y + i, z, 215);
+                        SetTreeBlock(x + i2, y + i, z, BlockID.RedwoodLeaves);
                     }
                 }
                 for (int i = 10; i < 13; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x, y + i, z + i2, 215);
+                        SetTreeBlock(x, y + i, z + i2, BlockID.RedwoodLeaves);
                     }
                 }
                 // The trunk runs from y to y+10 and overlaps the bottom leaf layer at the centre,
                 // so it replaces the leaf there. It runs after the leaves on purpose.
                 for (int i = 0; i < 11; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 216);
+                    SetTreeBlock(x, y + i, z, BlockID.RedwoodLog);
                 }
-                SetTreeBlock(x, y + 13, z, 215);
+                SetTreeBlock(x, y + 13, z, BlockID.RedwoodLeaves);
                 // Each of the four sides at height 9 gets a 763 block with a 50% chance, decided
                 // on its own.
                 if (random.Next(0, 2) == 0)
                 {
-                    SetTreeBlock(x + 1, y + 9, z, 763);
+                    SetTreeBlock(x + 1, y + 9, z, BlockID.Banana_Cump);
                 }
                 if (random.Next(0, 2) == 0)
                 {
-                    SetTreeBlock(x - 1, y + 9, z, 763);
+                    SetTreeBlock(x - 1, y + 9, z, BlockID.Banana_Cump);
                 }
                 if (random.Next(0, 2) == 0)
                 {
-                    SetTreeBlock(x, y + 9, z + 1, 763);
+                    SetTreeBlock(x, y + 9, z + 1, BlockID.Banana_Cump);
                 }
                 if (random.Next(0, 2) == 0)
                 {
-                    SetTreeBlock(x, y + 9, z - 1, 763);
+                    SetTreeBlock(x, y + 9, z - 1, BlockID.Banana_Cump);
                 }
             }
-            else if (curBlock == 746)
+            else if (curBlock == BlockID.Sapling_Lime)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // The trunk is drawn first, so later leaf layers at heights 5 to 7 replace it at
                 // the centre column. For example, only heights 0 to 4 stay as 235.
                 for (int i = 0; i < 7; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 235);
+                    SetTreeBlock(x, y + i, z, BlockID.OakLog);
                 }
                 for (int i = -1; i < 2; i++)
                 {
@@ -284,11 +284,11 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 8, z + i2, 755);
+                            SetTreeBlock(x + i, y + 8, z + i2, BlockID.Lime_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 8, z + i2, 756);
+                            SetTreeBlock(x + i, y + 8, z + i2, BlockID.Lime_Leaves);
                         }
                     }
                 }
@@ -302,11 +302,11 @@ namespace MigblockServer.Modules.BlockUpdates
                         {
                             if (random.Next(0, 2) == 0)
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 755);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Lime_Leaves_WFruit);
                             }
                             else
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 756);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Lime_Leaves);
                             }
                         }
                     }
@@ -317,23 +317,23 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 755);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.Lime_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 756);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.Lime_Leaves);
                         }
                     }
                 }
             }
-            else if (curBlock == 748)
+            else if (curBlock == BlockID.Sapling_Lemon)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // The same shape as 746 with different leaf ids; the trunk is again partly
                 // replaced by leaves.
                 for (int i = 0; i < 7; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 235);
+                    SetTreeBlock(x, y + i, z, BlockID.OakLog);
                 }
                 for (int i = -1; i < 2; i++)
                 {
@@ -341,11 +341,11 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 8, z + i2, 757);
+                            SetTreeBlock(x + i, y + 8, z + i2, BlockID.Lemon_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 8, z + i2, 758);
+                            SetTreeBlock(x + i, y + 8, z + i2, BlockID.Lemon_Leaves);
                         }
                     }
                 }
@@ -357,11 +357,11 @@ namespace MigblockServer.Modules.BlockUpdates
                         {
                             if (random.Next(0, 2) == 0)
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 757);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Lemon_Leaves_WFruit);
                             }
                             else
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 758);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Lemon_Leaves);
                             }
                         }
                     }
@@ -372,23 +372,23 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 757);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.Lemon_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 758);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.Lemon_Leaves);
                         }
                     }
                 }
             }
-            else if (curBlock == 747)
+            else if (curBlock == BlockID.Sapling_Oringe)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // A short shape with a 5-block trunk and leaves at heights 3 to 6. The leaves
                 // drawn afterwards replace trunk cells at heights 3 and 4.
                 for (int i = 0; i < 5; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 235);
+                    SetTreeBlock(x, y + i, z, BlockID.OakLog);
                 }
                 for (int i = -1; i < 2; i++)
                 {
@@ -396,11 +396,11 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 759);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.Oringe_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 760);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.Oringe_Leaves);
                         }
                     }
                 }
@@ -412,11 +412,11 @@ namespace MigblockServer.Modules.BlockUpdates
                         {
                             if (random.Next(0, 2) == 0)
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 759);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Oringe_Leaves_WFruit);
                             }
                             else
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 760);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Oringe_Leaves);
                             }
                         }
                     }
@@ -427,22 +427,22 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 759);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.Oringe_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 760);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.Oringe_Leaves);
                         }
                     }
                 }
             }
-            else if (curBlock == 754)
+            else if (curBlock == BlockID.Sapling_Apple)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // The same layout as 747 with a different pair of leaf ids.
                 for (int i = 0; i < 5; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 235);
+                    SetTreeBlock(x, y + i, z, BlockID.OakLog);
                 }
                 for (int i = -1; i < 2; i++)
                 {
@@ -450,11 +450,11 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 761);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.Apple_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 762);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.Apple_Leaves);
                         }
                     }
                 }
@@ -466,11 +466,11 @@ namespace MigblockServer.Modules.BlockUpdates
                         {
                             if (random.Next(0, 2) == 0)
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 761);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Apple_Leaves_WFruit);
                             }
                             else
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 762);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.Apple_Leaves);
                             }
                         }
                     }
@@ -481,22 +481,22 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 761);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.Apple_Leaves_WFruit);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 762);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.Apple_Leaves);
                         }
                     }
                 }
             }
-            else if (curBlock == 770)
+            else if (curBlock == BlockID.CherrySapling)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // The same layout as 747, using trunk 67 and leaf ids 769 and 768.
                 for (int i = 0; i < 5; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 67);
+                    SetTreeBlock(x, y + i, z, BlockID.PineLog);
                 }
                 for (int i = -1; i < 2; i++)
                 {
@@ -504,11 +504,11 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 769);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.CherryFruityLeaves);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 6, z + i2, 768);
+                            SetTreeBlock(x + i, y + 6, z + i2, BlockID.CherryLeaves);
                         }
                     }
                 }
@@ -520,11 +520,11 @@ namespace MigblockServer.Modules.BlockUpdates
                         {
                             if (random.Next(0, 2) == 0)
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 769);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.CherryFruityLeaves);
                             }
                             else
                             {
-                                SetTreeBlock(x + i, y + i3, z + i2, 768);
+                                SetTreeBlock(x + i, y + i3, z + i2, BlockID.CherryLeaves);
                             }
                         }
                     }
@@ -535,42 +535,42 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         if (random.Next(0, 2) == 0)
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 769);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.CherryFruityLeaves);
                         }
                         else
                         {
-                            SetTreeBlock(x + i, y + 3, z + i2, 768);
+                            SetTreeBlock(x + i, y + 3, z + i2, BlockID.CherryLeaves);
                         }
                     }
                 }
             }
-            else if (curBlock == 749)
+            else if (curBlock == BlockID.Sapling_Redwood)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // The same as 745 but with none of the random blocks at height 9.
                 for (int i = 10; i < 13; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x + i2, y + i, z, 215);
+                        SetTreeBlock(x + i2, y + i, z, BlockID.RedwoodLeaves);
                     }
                 }
                 for (int i = 10; i < 13; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x, y + i, z + i2, 215);
+                        SetTreeBlock(x, y + i, z + i2, BlockID.RedwoodLeaves);
                     }
                 }
                 for (int i = 0; i < 11; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 216);
+                    SetTreeBlock(x, y + i, z, BlockID.RedwoodLog);
                 }
-                SetTreeBlock(x, y + 13, z, 215);
+                SetTreeBlock(x, y + 13, z, BlockID.RedwoodLeaves);
             }
-            else if (curBlock == 750)
+            else if (curBlock == BlockID.Sapling_Pine)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // About 1 in 12 of these grow into one of three tiny shapes; the rest grow into
                 // the full shape below.
                 if (random.Next(0, 12) == 0)
@@ -581,20 +581,20 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         // Id 67 is drawn first and the 66 cells after it, so the 66 blocks fill
                         // the cells around and above it.
-                        SetTreeBlock(x, y, z, 67);
-                        SetTreeBlock(x, y + 1, z, 66);
-                        SetTreeBlock(x, y, z + 1, 66);
-                        SetTreeBlock(x + 1, y, z, 66);
-                        SetTreeBlock(x - 1, y, z, 66);
+                        SetTreeBlock(x, y, z, BlockID.PineLog);
+                        SetTreeBlock(x, y + 1, z, BlockID.PineLeaves);
+                        SetTreeBlock(x, y, z + 1, BlockID.PineLeaves);
+                        SetTreeBlock(x + 1, y, z, BlockID.PineLeaves);
+                        SetTreeBlock(x - 1, y, z, BlockID.PineLeaves);
                     }
                     else if (r1 == 1)
                     {
-                        SetTreeBlock(x, y, z, 66);
-                        SetTreeBlock(x, y, z - 1, 66);
+                        SetTreeBlock(x, y, z, BlockID.PineLeaves);
+                        SetTreeBlock(x, y, z - 1, BlockID.PineLeaves);
                     }
                     else
                     {
-                        SetTreeBlock(x, y, z, 66);
+                        SetTreeBlock(x, y, z, BlockID.PineLeaves);
                     }
                 }
                 else
@@ -603,137 +603,137 @@ namespace MigblockServer.Modules.BlockUpdates
                     // trunk cells where SetTreeBlock's filter allows it.
                     for (int i = 0; i < 8; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 67);
+                        SetTreeBlock(x, y + i, z, BlockID.PineLog);
                     }
                     for (int i = -1; i <= 1; i++)
                     {
                         for (int i2 = -1; i2 <= 1; i2++)
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 66);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.PineLeaves);
                         }
                     }
                     // Cutting the corners leaves a plus-shaped layer. Writing 0 works here only
                     // because the cell's current id is in SetTreeBlock's allowed list.
-                    SetTreeBlock(x - 1, y + 5, z - 1, 0);
-                    SetTreeBlock(x - 1, y + 5, z + 1, 0);
-                    SetTreeBlock(x + 1, y + 5, z - 1, 0);
-                    SetTreeBlock(x + 1, y + 5, z + 1, 0);
+                    SetTreeBlock(x - 1, y + 5, z - 1, BlockID.Air);
+                    SetTreeBlock(x - 1, y + 5, z + 1, BlockID.Air);
+                    SetTreeBlock(x + 1, y + 5, z - 1, BlockID.Air);
+                    SetTreeBlock(x + 1, y + 5, z + 1, BlockID.Air);
                     for (int i = -1; i <= 1; i++)
                     {
                         for (int i2 = 6; i2 <= 7; i2++)
                         {
                             for (int i3 = -1; i3 <= 1; i3++)
                             {
-                                SetTreeBlock(x + i, y + i2, z + i3, 66);
+                                SetTreeBlock(x + i, y + i2, z + i3, BlockID.PineLeaves);
                             }
                         }
                     }
-                    SetTreeBlock(x, y + 6, z - 1, 66);
-                    SetTreeBlock(x, y + 6, z + 1, 66);
-                    SetTreeBlock(x - 1, y + 6, z, 66);
-                    SetTreeBlock(x + 1, y + 6, z, 66);
-                    SetTreeBlock(x, y + 8, z - 1, 66);
-                    SetTreeBlock(x, y + 8, z + 1, 66);
-                    SetTreeBlock(x - 1, y + 8, z, 66);
-                    SetTreeBlock(x + 1, y + 8, z, 66);
-                    SetTreeBlock(x, y + 8, z, 66);
-                    SetTreeBlock(x, y + 9, z, 66);
+                    SetTreeBlock(x, y + 6, z - 1, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 6, z + 1, BlockID.PineLeaves);
+                    SetTreeBlock(x - 1, y + 6, z, BlockID.PineLeaves);
+                    SetTreeBlock(x + 1, y + 6, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 8, z - 1, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 8, z + 1, BlockID.PineLeaves);
+                    SetTreeBlock(x - 1, y + 8, z, BlockID.PineLeaves);
+                    SetTreeBlock(x + 1, y + 8, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 8, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 9, z, BlockID.PineLeaves);
                     for (int i = -2; i <= 2; i++)
                     {
                         for (int i2 = -2; i2 <= 2; i2++)
                         {
-                            SetTreeBlock(x + i, y + 2, z + i2, 66);
+                            SetTreeBlock(x + i, y + 2, z + i2, BlockID.PineLeaves);
                         }
                     }
                     // The corners of the 5 by 5 layer at y+2 are trimmed the same way.
-                    SetTreeBlock(x - 2, y + 2, z - 2, 0);
-                    SetTreeBlock(x - 2, y + 2, z + 2, 0);
-                    SetTreeBlock(x + 2, y + 2, z - 2, 0);
-                    SetTreeBlock(x + 2, y + 2, z + 2, 0);
+                    SetTreeBlock(x - 2, y + 2, z - 2, BlockID.Air);
+                    SetTreeBlock(x - 2, y + 2, z + 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 2, z - 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 2, z + 2, BlockID.Air);
                     for (int i = -1; i <= 1; i++)
                     {
                         for (int i2 = 3; i2 <= 4; i2++)
                         {
                             for (int i3 = -1; i3 <= 1; i3++)
                             {
-                                SetTreeBlock(x + i, y + i2, z + i3, 66);
+                                SetTreeBlock(x + i, y + i2, z + i3, BlockID.PineLeaves);
                             }
                         }
                     }
-                    SetTreeBlock(x, y + 3, z - 2, 66);
-                    SetTreeBlock(x, y + 3, z + 2, 66);
-                    SetTreeBlock(x - 2, y + 3, z, 66);
-                    SetTreeBlock(x + 2, y + 3, z, 66);
-                    SetTreeBlock(x, y + 5, z - 1, 66);
-                    SetTreeBlock(x, y + 5, z + 1, 66);
-                    SetTreeBlock(x - 1, y + 5, z, 66);
-                    SetTreeBlock(x + 1, y + 5, z, 66);
-                    SetTreeBlock(x, y + 5, z, 66);
-                    SetTreeBlock(x, y + 6, z, 66);
+                    SetTreeBlock(x, y + 3, z - 2, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 3, z + 2, BlockID.PineLeaves);
+                    SetTreeBlock(x - 2, y + 3, z, BlockID.PineLeaves);
+                    SetTreeBlock(x + 2, y + 3, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 5, z - 1, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 5, z + 1, BlockID.PineLeaves);
+                    SetTreeBlock(x - 1, y + 5, z, BlockID.PineLeaves);
+                    SetTreeBlock(x + 1, y + 5, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 5, z, BlockID.PineLeaves);
+                    SetTreeBlock(x, y + 6, z, BlockID.PineLeaves);
                     // The final trunk pass replaces leaf cells on the centre column where id 66 is
                     // in the allowed list. Ids not in that list, such as 67 itself, are left as
                     // they are.
                     for (int i = 0; i < 8; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 67);
+                        SetTreeBlock(x, y + i, z, BlockID.PineLog);
                     }
                 }
             }
-            else if (curBlock == 751)
+            else if (curBlock == BlockID.Sapling_Yew)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 for (int i = 0; i < 2; i++)
                 {
                     // A ring of 8 blocks around the trunk base, two blocks high.
-                    SetTreeBlock(x + 1, y + i, z, 8);
-                    SetTreeBlock(x - 1, y + i, z, 8);
-                    SetTreeBlock(x, y + i, z + 1, 8);
-                    SetTreeBlock(x, y + i, z - 1, 8);
+                    SetTreeBlock(x + 1, y + i, z, BlockID.YewLog);
+                    SetTreeBlock(x - 1, y + i, z, BlockID.YewLog);
+                    SetTreeBlock(x, y + i, z + 1, BlockID.YewLog);
+                    SetTreeBlock(x, y + i, z - 1, BlockID.YewLog);
                 }
                 for (int i = 0; i < 6; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 8);
+                    SetTreeBlock(x, y + i, z, BlockID.YewLog);
                 }
                 // Id 7 is placed over the ring's neighbours at height 3. Those cells are not in
                 // the ring, so they were empty or filtered before.
-                SetTreeBlock(x + 1, y + 3, z, 7);
-                SetTreeBlock(x - 1, y + 3, z, 7);
-                SetTreeBlock(x, y + 3, z + 1, 7);
-                SetTreeBlock(x, y + 3, z - 1, 7);
+                SetTreeBlock(x + 1, y + 3, z, BlockID.YewLeaves);
+                SetTreeBlock(x - 1, y + 3, z, BlockID.YewLeaves);
+                SetTreeBlock(x, y + 3, z + 1, BlockID.YewLeaves);
+                SetTreeBlock(x, y + 3, z - 1, BlockID.YewLeaves);
                 for (int i = -2; i < 3; i++)
                 {
                     for (int i2 = -2; i2 < 3; i2++)
                     {
-                        SetTreeBlock(x + i, y + 5, z + i2, 7);
+                        SetTreeBlock(x + i, y + 5, z + i2, BlockID.YewLeaves);
                     }
                 }
                 for (int i = -1; i < 2; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x + i, y + 6, z + i2, 7);
+                        SetTreeBlock(x + i, y + 6, z + i2, BlockID.YewLeaves);
                     }
                 }
                 // The centre of the 5 by 5 layer is put back to trunk after the leaf fill.
-                SetTreeBlock(x, y + 5, z, 8);
+                SetTreeBlock(x, y + 5, z, BlockID.YewLog);
                 // The diagonal corners of the two top layers are cleared to round the canopy.
-                SetTreeBlock(x - 2, y + 5, z + 2, 0);
-                SetTreeBlock(x + 2, y + 5, z - 2, 0);
-                SetTreeBlock(x - 2, y + 5, z - 2, 0);
-                SetTreeBlock(x + 2, y + 5, z + 2, 0);
-                SetTreeBlock(x - 1, y + 6, z + 1, 0);
-                SetTreeBlock(x + 1, y + 6, z - 1, 0);
-                SetTreeBlock(x - 1, y + 6, z - 1, 0);
-                SetTreeBlock(x + 1, y + 6, z + 1, 0);
+                SetTreeBlock(x - 2, y + 5, z + 2, BlockID.Air);
+                SetTreeBlock(x + 2, y + 5, z - 2, BlockID.Air);
+                SetTreeBlock(x - 2, y + 5, z - 2, BlockID.Air);
+                SetTreeBlock(x + 2, y + 5, z + 2, BlockID.Air);
+                SetTreeBlock(x - 1, y + 6, z + 1, BlockID.Air);
+                SetTreeBlock(x + 1, y + 6, z - 1, BlockID.Air);
+                SetTreeBlock(x - 1, y + 6, z - 1, BlockID.Air);
+                SetTreeBlock(x + 1, y + 6, z + 1, BlockID.Air);
             }
-            else if (curBlock == 752)
+            else if (curBlock == BlockID.Sapling_Oak)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 for (int i = -1; i < 2; i++)
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x + i, y + 8, z + i2, 234);
+                        SetTreeBlock(x + i, y + 8, z + i2, BlockID.OakLeaves);
                     }
                 }
                 for (int i = -2; i < 3; i++)
@@ -742,7 +742,7 @@ namespace MigblockServer.Modules.BlockUpdates
                     {
                         for (int i3 = 6; i3 < 8; i3++)
                         {
-                            SetTreeBlock(x + i, y + i3, z + i2, 234);
+                            SetTreeBlock(x + i, y + i3, z + i2, BlockID.OakLeaves);
                         }
                     }
                 }
@@ -750,78 +750,78 @@ namespace MigblockServer.Modules.BlockUpdates
                 {
                     for (int i2 = -1; i2 < 2; i2++)
                     {
-                        SetTreeBlock(x + i, y + 5, z + i2, 234);
+                        SetTreeBlock(x + i, y + 5, z + i2, BlockID.OakLeaves);
                     }
                 }
                 // The trunk is drawn last, so it replaces leaf 234 at heights 5 and 6 on the
                 // centre column.
                 for (int i = 0; i < 7; i++)
                 {
-                    SetTreeBlock(x, y + i, z, 235);
+                    SetTreeBlock(x, y + i, z, BlockID.OakLog);
                 }
             }
-            else if (curBlock == 753)
+            else if (curBlock == BlockID.Sapling_Furnica)
             {
-                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, 0);
+                MigblockServer.MainServer.BlockEditing.Updates.SendBlockToggle(x, y, z, BlockID.Air);
                 // About 1 in 8 become the tall shape; otherwise the small shape is used.
                 if (random.Next(0, 8) == 0)
                 {
                     for (int i = 0; i < 8; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 65);
+                        SetTreeBlock(x, y + i, z, BlockID.FurnicaLog);
                     }
                     //Leaves
                     for (int i = -2; i <= 2; i++)
                     {
                         for (int i2 = -2; i2 <= 2; i2++)
                         {
-                            SetTreeBlock(x + i, y + 5, z + i2, 64);
+                            SetTreeBlock(x + i, y + 5, z + i2, BlockID.FurnicaLeaves);
                         }
                     }
-                    SetTreeBlock(x - 2, y + 5, z - 2, 0);
-                    SetTreeBlock(x - 2, y + 5, z + 2, 0);
-                    SetTreeBlock(x + 2, y + 5, z - 2, 0);
-                    SetTreeBlock(x + 2, y + 5, z + 2, 0);
+                    SetTreeBlock(x - 2, y + 5, z - 2, BlockID.Air);
+                    SetTreeBlock(x - 2, y + 5, z + 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 5, z - 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 5, z + 2, BlockID.Air);
                     for (int i = -1; i <= 1; i++)
                     {
                         for (int i2 = 6; i2 <= 7; i2++)
                         {
                             for (int i3 = -1; i3 <= 1; i3++)
                             {
-                                SetTreeBlock(x + i, y + i2, z + i3, 64);
+                                SetTreeBlock(x + i, y + i2, z + i3, BlockID.FurnicaLeaves);
                             }
                         }
                     }
-                    SetTreeBlock(x, y + 6, z - 2, 64);
-                    SetTreeBlock(x, y + 6, z + 2, 64);
-                    SetTreeBlock(x - 2, y + 6, z, 64);
-                    SetTreeBlock(x + 2, y + 6, z, 64);
-                    SetTreeBlock(x, y + 8, z - 1, 64);
-                    SetTreeBlock(x, y + 8, z + 1, 64);
-                    SetTreeBlock(x - 1, y + 8, z, 64);
-                    SetTreeBlock(x + 1, y + 8, z, 64);
+                    SetTreeBlock(x, y + 6, z - 2, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 6, z + 2, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x - 2, y + 6, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x + 2, y + 6, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 8, z - 1, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 8, z + 1, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x - 1, y + 8, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x + 1, y + 8, z, BlockID.FurnicaLeaves);
                     // One of two heights for the lower plus of leaves, chosen at random.
                     if (random.Next(0, 2) == 0)
                     {
-                        SetTreeBlock(x, y + 4, z - 1, 64);
-                        SetTreeBlock(x, y + 4, z + 1, 64);
-                        SetTreeBlock(x - 1, y + 4, z, 64);
-                        SetTreeBlock(x + 1, y + 4, z, 64);
+                        SetTreeBlock(x, y + 4, z - 1, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x, y + 4, z + 1, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x - 1, y + 4, z, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x + 1, y + 4, z, BlockID.FurnicaLeaves);
                     }
                     else
                     {
-                        SetTreeBlock(x, y + 3, z - 1, 64);
-                        SetTreeBlock(x, y + 3, z + 1, 64);
-                        SetTreeBlock(x - 1, y + 3, z, 64);
-                        SetTreeBlock(x + 1, y + 3, z, 64);
+                        SetTreeBlock(x, y + 3, z - 1, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x, y + 3, z + 1, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x - 1, y + 3, z, BlockID.FurnicaLeaves);
+                        SetTreeBlock(x + 1, y + 3, z, BlockID.FurnicaLeaves);
                     }
-                    SetTreeBlock(x, y + 8, z, 64);
-                    SetTreeBlock(x, y + 9, z, 64);
+                    SetTreeBlock(x, y + 8, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 9, z, BlockID.FurnicaLeaves);
                     // The trunk is redrawn so it replaces the leaves placed over the centre
                     // column.
                     for (int i = 0; i < 8; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 65);
+                        SetTreeBlock(x, y + i, z, BlockID.FurnicaLog);
                     }
                 }
                 else
@@ -829,44 +829,44 @@ namespace MigblockServer.Modules.BlockUpdates
                     //Small
                     for (int i = 0; i < 5; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 65);
+                        SetTreeBlock(x, y + i, z, BlockID.FurnicaLog);
                     }
                     for (int i = -2; i <= 2; i++)
                     {
                         for (int i2 = -2; i2 <= 2; i2++)
                         {
-                            SetTreeBlock(x + i, y + 2, z + i2, 64);
+                            SetTreeBlock(x + i, y + 2, z + i2, BlockID.FurnicaLeaves);
                         }
                     }
-                    SetTreeBlock(x - 2, y + 2, z - 2, 0);
-                    SetTreeBlock(x - 2, y + 2, z + 2, 0);
-                    SetTreeBlock(x + 2, y + 2, z - 2, 0);
-                    SetTreeBlock(x + 2, y + 2, z + 2, 0);
+                    SetTreeBlock(x - 2, y + 2, z - 2, BlockID.Air);
+                    SetTreeBlock(x - 2, y + 2, z + 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 2, z - 2, BlockID.Air);
+                    SetTreeBlock(x + 2, y + 2, z + 2, BlockID.Air);
                     for (int i = -1; i <= 1; i++)
                     {
                         for (int i2 = 3; i2 <= 4; i2++)
                         {
                             for (int i3 = -1; i3 <= 1; i3++)
                             {
-                                SetTreeBlock(x + i, y + i2, z + i3, 64);
+                                SetTreeBlock(x + i, y + i2, z + i3, BlockID.FurnicaLeaves);
                             }
                         }
                     }
-                    SetTreeBlock(x, y + 3, z - 2, 64);
-                    SetTreeBlock(x, y + 3, z + 2, 64);
-                    SetTreeBlock(x - 2, y + 3, z, 64);
-                    SetTreeBlock(x + 2, y + 3, z, 64);
-                    SetTreeBlock(x, y + 5, z - 1, 64);
-                    SetTreeBlock(x, y + 5, z + 1, 64);
-                    SetTreeBlock(x - 1, y + 5, z, 64);
-                    SetTreeBlock(x + 1, y + 5, z, 64);
-                    SetTreeBlock(x, y + 5, z, 64);
-                    SetTreeBlock(x, y + 6, z, 64);
+                    SetTreeBlock(x, y + 3, z - 2, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 3, z + 2, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x - 2, y + 3, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x + 2, y + 3, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 5, z - 1, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 5, z + 1, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x - 1, y + 5, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x + 1, y + 5, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 5, z, BlockID.FurnicaLeaves);
+                    SetTreeBlock(x, y + 6, z, BlockID.FurnicaLeaves);
                     // The trunk is redrawn here as well, restoring trunk cells that the leaf
                     // layers replaced.
                     for (int i = 0; i < 5; i++)
                     {
-                        SetTreeBlock(x, y + i, z, 65);
+                        SetTreeBlock(x, y + i, z, BlockID.FurnicaLog);
                     }
                 }
             }

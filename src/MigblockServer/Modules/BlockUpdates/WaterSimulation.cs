@@ -46,7 +46,7 @@ namespace MigblockServer.Modules.BlockUpdates
     /// </summary>
     public static bool IsWater(ushort id)
     {
-        return id == 6;
+        return id == BlockID.Water;
     }
 
     public static void Tick()
@@ -111,7 +111,7 @@ namespace MigblockServer.Modules.BlockUpdates
         {
             return;
         }
-        MigblockServer.MainServer.BlockEditing.Updates.SendBlockUpdate(x, y, z, 6);
+        MigblockServer.MainServer.BlockEditing.Updates.SendBlockUpdate(x, y, z, BlockID.Water);
         mutex.WaitOne();
         try
         {
