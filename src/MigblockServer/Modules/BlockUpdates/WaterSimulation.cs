@@ -77,10 +77,10 @@ namespace MigblockServer.Modules.BlockUpdates
         for (int i = 0; i < length; i++)
         {
             mutex.WaitOne();
-            Droplet test;
+            Droplet droplet;
             try
             {
-                test = dropList[0];
+                droplet = dropList[0];
                 dropList.RemoveAt(0);
             }
             finally
@@ -89,13 +89,13 @@ namespace MigblockServer.Modules.BlockUpdates
             }
             // A cell that is no longer water is dropped. Water spreads down and sideways, never
             // up.
-            if (IsWater(MigblockServer.ChunkCache.ChunkManager.GetWorldValue(test.x, test.y, test.z, true)))
+            if (IsWater(MigblockServer.ChunkCache.ChunkManager.GetWorldValue(droplet.x, droplet.y, droplet.z, true)))
             {
-                Flow(test.x, test.y, test.z, test.x, test.y - 1, test.z);
-                Flow(test.x, test.y, test.z, test.x + 1, test.y, test.z);
-                Flow(test.x, test.y, test.z, test.x - 1, test.y, test.z);
-                Flow(test.x, test.y, test.z, test.x, test.y, test.z + 1);
-                Flow(test.x, test.y, test.z, test.x, test.y, test.z - 1);
+                Flow(droplet.x, droplet.y, droplet.z, droplet.x, droplet.y - 1, droplet.z);
+                Flow(droplet.x, droplet.y, droplet.z, droplet.x + 1, droplet.y, droplet.z);
+                Flow(droplet.x, droplet.y, droplet.z, droplet.x - 1, droplet.y, droplet.z);
+                Flow(droplet.x, droplet.y, droplet.z, droplet.x, droplet.y, droplet.z + 1);
+                Flow(droplet.x, droplet.y, droplet.z, droplet.x, droplet.y, droplet.z - 1);
             }
         }
     }

@@ -6,17 +6,17 @@ namespace MigblockServer.Modules.FloatingItem
     {
         public static void CreateFloatingItem(int fid, byte[] itemData)
         {
-            foreach(int t in UserCache.GetOnlineClientIDs())
+            foreach(int clientID in UserCache.GetOnlineClientIDs())
             {
-                ClientMessenger.FloatingItemCreate(t, fid, itemData);
+                ClientMessenger.FloatingItemCreate(clientID, fid, itemData);
             }
         }
 
         public static void DestroyFloatingItem(int fid, int collectorId)
         {
-            foreach (int t in UserCache.GetOnlineClientIDs())
+            foreach (int clientID in UserCache.GetOnlineClientIDs())
             {
-                ClientMessenger.FloatingItemDestroy(t, fid, collectorId);
+                ClientMessenger.FloatingItemDestroy(clientID, fid, collectorId);
             }
         }
     }
